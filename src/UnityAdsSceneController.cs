@@ -1,0 +1,71 @@
+using System.Threading.Tasks;
+using net.dorrino.scenehandler;
+using net.dorrino.stacksmash;
+using UnityEngine;
+using UnityEngine.Advertisements;
+
+/// <summary>
+/// Shows a rewarded ad; only a finished view marks the game-over screen as revived.
+/// </summary>
+public class UnityAdsSceneController : ASceneController<UnityAdsSceneController, UnityAdsSceneView>
+{
+    private string _placementId;
+    
+    public UnityAdsSceneController()
+    {
+            
+    }
+
+    public override void Init()
+    {
+        SceneView.CloseButton.onClick.AddListener(() =>
+        {
+            Close();
+        });
+        
+        // The placement id must already be set when Init runs, or the ad is shown with none.
+        CommandQueue
+            .Add(new ShowUnityAdCommand(_placementId))
+            .Execute();
+
+        base.Init();
+    }
+    
+    public override Task Close()
+    {
+        CommandQueue
+            .Add(new CloseSceneCommand<GameOverSceneController>())
+            .Execute();
+        
+        return base.Close();
+    }
+    
+    public void HandleShowResult(ShowResult result)
+    {
+        Debug.Log($"### {result}, {_placementId}");
+        
+        switch (result)
+        {
+            case ShowResult.Finished:
+                Debug.Log("Video completed - Offer a reward to the player");
+
+                ASceneController<GameOverSceneController, GameOverSceneView>.Get.Revived = true;
+                break;
+            case ShowResult.Skipped:
+                Debug.LogWarning("Video was skipped - Do NOT reward the player");
+                break;
+            case ShowResult.Failed:
+                Debug.LogError("Video failed to show");
+                break;
+        }
+
+        // Every result closes the ad and the game-over screen, so a skipped or failed ad ends in a
+        // restart.
+        Close();
+    }
+
+    public void SetPlacementId(string placementId)
+    {
+        _placementId = placementId;
+    }
+}

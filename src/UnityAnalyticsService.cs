@@ -1,0 +1,21 @@
+using System.Threading.Tasks;
+using Framework.Service;
+using UnityEngine.Advertisements;
+
+public class UnityAnalyticsService : AbstractService<FyberService>
+{
+    
+    public override Task Start()
+    {
+        InitUnityAnalytics();
+        return base.Start();
+    }
+    
+    /// <summary>
+    /// This starts the Unity Ads SDK for the given game id.
+    /// </summary>
+    private void InitUnityAnalytics()
+    {
+        Advertisement.Initialize("YOUR_UNITY_GAME_ID");
+    }
+}

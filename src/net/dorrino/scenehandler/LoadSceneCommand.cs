@@ -1,0 +1,31 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace net.dorrino.scenehandler
+{
+    public class LoadSceneCommand<TSceneController> : AAsyncCommand
+        where TSceneController : class, ISceneController
+    {
+        private readonly bool _additively;
+        private readonly Action<Task> _callback;
+
+        public LoadSceneCommand(bool additively = true, Action<Task> callback = null)
+        {
+            _additively = additively;
+            _callback = callback;
+        }
+
+        /// <summary>
+        /// With a callback, the returned task ends after the callback runs; the token cancels only
+        /// the continuation, not the load.
+        /// </summary>
+        public override Task Execute(CancellationToken cancellationToken)
+        {
+            Task t =
+                _callback != null ? SceneHandler.LoadController<TSceneController>(_additively).ContinueWith(_callback, cancellationToken)
+                    : SceneHandler.LoadController<TSceneController>(_additively);
+            return t;
+        }
+    }
+}

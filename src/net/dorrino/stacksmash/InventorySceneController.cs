@@ -1,0 +1,50 @@
+namespace net.dorrino.stacksmash
+{
+    using System.Threading.Tasks;
+    using net.dorrino.scenehandler;
+
+    /// <summary>
+    /// Inventory screen; each change refreshes the bubble count.
+    /// </summary>
+    public class InventorySceneController : ASceneController<InventorySceneController, InventorySceneView>
+    {
+        public InventorySceneController()
+        {
+            
+        }
+        public override void Init()
+        {
+            SceneView.CloseButton.onClick.AddListener(() =>
+            {
+                Close();
+            });
+            
+            CommandQueue
+                .Add(new InitInventoryCommand())
+                .Add(new UpdateInventoryBubbleCommand())
+                .Execute();
+            
+            base.Init();
+        }
+        public override Task Close()
+        {
+            CommandQueue
+                .Add(new ToggleGameUiCommand(true))
+                .Add(new UpdateInventoryBubbleCommand())
+                .Execute();
+            
+            return base.Close();
+        }
+        
+        /// <summary>
+        /// Claims the reward and then recounts the bubble, in that order.
+        /// </summary>
+        public void ClaimReward(RewardData reward)
+        {
+            CommandQueue
+                .Add(new ClaimRewardCommand(reward))
+                .Add(new UpdateInventoryBubbleCommand())
+                .Execute();
+        }
+    }
+}
