@@ -116,7 +116,7 @@ public class Platform : MonoBehaviour
 
                 // Every tracked platform, including those not yet reached, shrinks to the new
                 // width so later landings use the narrower size.
-                _game.PlatformSpawner.ResizePlatforms(_cutWidth, this);
+                _game.PlatformSpawner.ResizePlatforms(_cutWidth, platform: this);
                 _game.PlatformSpawner.CurrentWidth = _cutWidth;
             }
             //no intersection - game over

@@ -12,6 +12,8 @@ public class UnityAdsSceneView : ASceneView<UnityAdsSceneView, UnityAdsSceneCont
     {
         // The close button starts hidden.
         CloseButton.SetActive(false);
+
+        base.Awake();
     }
 
     protected override void Start()

@@ -32,10 +32,12 @@ namespace net.dorrino.scenehandler
         /// </summary>
         public async void Execute()
         {
+            // Each run keeps the token it started with, so a Cancel stops this run but not later ones.
+            var cancellationToken = _cancellationTokenSource.Token;
             while (_queue.Count > 0)
             {
                 // Once cancelled, the run stops with an exception before taking the next command.
-                _cancellationTokenSource.Token.ThrowIfCancellationRequested();
+                cancellationToken.ThrowIfCancellationRequested();
                 _executing = true;
                 var command = _queue[0];
                 _queue.RemoveAt(0);
@@ -46,7 +48,7 @@ namespace net.dorrino.scenehandler
                         break;
                     case IAsyncCommand asyncCommand:
                         // Awaiting here keeps the next command from starting until this one ends.
-                        await asyncCommand.Execute(_cancellationTokenSource.Token);
+                        await asyncCommand.Execute(cancellationToken);
                         break;
                     default:
                         Debug.Log(
@@ -76,8 +78,7 @@ namespace net.dorrino.scenehandler
                 return this;
             }
             
-            // After Cancel, new commands go to the waiting line and wait there until a later run
-            // ends.
+            // While a run goes on, new commands go to the waiting line and start after it.
             if (!_executing && !_cancellationTokenSource.IsCancellationRequested)
             {
                 Debug.Log($"adding {command} to queue");
@@ -105,11 +106,13 @@ namespace net.dorrino.scenehandler
         }
 
         /// <summary>
-        /// Unlike Dispose, keeps queued commands and still accepts new ones.
+        /// Stops the current run. Unlike Dispose, keeps queued commands and still accepts and runs
+        /// new ones, with a fresh token.
         /// </summary>
         public void Cancel()
         {
             _cancellationTokenSource.Cancel();
+            _cancellationTokenSource = new CancellationTokenSource();
             _executing = false;
         }
     }

@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using System.Collections.Generic;
 using System.Linq;
-using net.dorrino.scenehandler.Util;
+using Util;
 using net.dorrino.scenehandler.Extensions;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -21,6 +21,7 @@ namespace net.dorrino.stacksmash
             
             CommandQueue
                 .Add(new InitInventoryCommand())
+                .Add(new UpdateInventoryCoinsCommand())
                 .Add(new UpdateInventoryBubbleCommand())
                 .Execute();
             
@@ -37,12 +38,15 @@ namespace net.dorrino.stacksmash
         }
         
         /// <summary>
-        /// Claims the reward and then recounts the bubble, in that order.
+        /// Claims the reward, then rebuilds the list and recounts the coins and the bubble, in that
+        /// order.
         /// </summary>
         public void ClaimReward(RewardData reward)
         {
             CommandQueue
                 .Add(new ClaimRewardCommand(reward))
+                .Add(new InitInventoryCommand())
+                .Add(new UpdateInventoryCoinsCommand())
                 .Add(new UpdateInventoryBubbleCommand())
                 .Execute();
         }

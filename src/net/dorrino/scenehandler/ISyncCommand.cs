@@ -1,0 +1,7 @@
+namespace net.dorrino.scenehandler
+{
+    public interface ISyncCommand : ICommand
+    {
+        void Execute();
+    }
+}

@@ -1,0 +1,70 @@
+// Stand-in for UnityEngine.Events (UnityAction, UnityEvent) and the uGUI components the game reads
+// (Button, Image, Text, VerticalLayoutGroup). No drawing and no input: the host invokes clicks.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public class UnityEvent
+    {
+        private readonly List<UnityAction> _listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call) => _listeners.Add(call);
+
+        public void RemoveListener(UnityAction call) => _listeners.Remove(call);
+
+        public void RemoveAllListeners() => _listeners.Clear();
+
+        /// <summary>Calls each listener; one that throws is logged and the others still run.</summary>
+        public void Invoke()
+        {
+            Engine.InstallContext();
+            foreach (var listener in _listeners.ToArray())
+            {
+                Engine.Guard(() => listener());
+            }
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    using UnityEngine.Events;
+
+    public class Button : MonoBehaviour
+    {
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+
+        public bool interactable { get; set; } = true;
+    }
+
+    [RequireComponent(typeof(RectTransform))]
+    public class Graphic : MonoBehaviour
+    {
+        public Color color { get; set; } = Color.white;
+
+        public RectTransform rectTransform => transform as RectTransform;
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite { get; set; }
+
+        public float fillAmount { get; set; } = 1f;
+    }
+
+    public class Text : Graphic
+    {
+        public string text { get; set; } = "";
+    }
+
+    [RequireComponent(typeof(RectTransform))]
+    public class VerticalLayoutGroup : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using Framework.Service;
+using net.dorrino.scenehandler;
+using net.dorrino.stacksmash;
+using StackSmash.Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace StackSmash.Tests
+{
+    /// <summary>
+    /// Each test plays on a fresh engine with its own save folder and remote settings file; the
+    /// game's static scenes and services are closed afterwards.
+    /// </summary>
+    public abstract class GameTest : IDisposable
+    {
+        protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "stacksmash-" + Guid.NewGuid());
+
+        protected GameTest()
+        {
+            Directory.CreateDirectory(DataPath);
+            Engine.PersistentDataPath = DataPath;
+            Engine.RemoteSettingsFile = Path.Combine(DataPath, "remote-settings.json");
+            Host.RealTime = false;
+        }
+
+        protected string PlayerDataFile => Path.Combine(DataPath, PathConstants.PlayerDataJson);
+
+        protected static PlayerData Data => PlayerService.Get.PlayerData;
+
+        protected static GameSceneView Game => GameSceneController.Get.SceneView;
+
+        protected static string Boot()
+        {
+            return Host.Boot();
+        }
+
+        protected static string Play(params string[] lines)
+        {
+            var print = "";
+            foreach (var line in lines)
+            {
+                print = Host.Handle(line);
+            }
+
+            return print;
+        }
+
+        protected static Platform PlatformNum(int num)
+        {
+            return Game.PlatformSpawner.PlatformWithNum(num).Value;
+        }
+
+        public void Dispose()
+        {
+            var closing = SceneHandler.CloseAll();
+            for (var frame = 0; frame < 600 && !closing.IsCompleted; frame++)
+            {
+                Host.RunFrame();
+            }
+
+            Services.Clear();
+            Engine.Reset();
+            Directory.Delete(DataPath, true);
+        }
+    }
+}
