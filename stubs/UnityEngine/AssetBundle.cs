@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.AssetBundle: a bundle is a folder, and a sprite asset is a PNG file in it
-// whose pixel size is read from the PNG header.
+// whose pixel size comes from the PNG header.
 using System.Collections.Generic;
 using System.IO;
 
@@ -9,10 +9,10 @@ namespace UnityEngine
     {
         internal static readonly List<AssetBundle> Loaded = new List<AssetBundle>();
 
-        private readonly Dictionary<string, Object> _assets = new Dictionary<string, Object>();
+        private readonly Dictionary<string, Sprite> _sprites = new Dictionary<string, Sprite>();
         private string _folder;
 
-        /// <summary>Opens the folder; null (with a warning) when it is missing or already open.</summary>
+        /// <summary>Null (with a warning) when the folder is missing.</summary>
         public static AssetBundle LoadFromFile(string path)
         {
             var folder = Path.GetFullPath(path);
@@ -22,18 +22,11 @@ namespace UnityEngine
                 return null;
             }
 
-            if (Loaded.Exists(b => b._folder == folder))
-            {
-                Debug.LogWarning($"The AssetBundle '{path}' can't be loaded because another AssetBundle with the same files is already loaded.");
-                return null;
-            }
-
             var bundle = new AssetBundle { _folder = folder, name = Path.GetFileName(folder) };
             Loaded.Add(bundle);
             return bundle;
         }
 
-        /// <summary>Opening a folder is instant, so the request is done at once.</summary>
         public static AssetBundleCreateRequest LoadFromFileAsync(string path)
         {
             var request = new AssetBundleCreateRequest { assetBundle = LoadFromFile(path) };
@@ -41,42 +34,41 @@ namespace UnityEngine
             return request;
         }
 
-        /// <summary>For T = Sprite: the PNG at &lt;folder&gt;/&lt;name&gt;, or null when missing.</summary>
-        public T LoadAsset<T>(string name) where T : Object
+        /// <summary>For T = Sprite: the PNG at folder/path (one Sprite per file), or null when missing.</summary>
+        public T LoadAsset<T>(string path) where T : Object
         {
             if (_destroyed || !typeof(T).IsAssignableFrom(typeof(Sprite)))
             {
                 return null;
             }
 
-            if (!_assets.TryGetValue(name, out var asset) || asset == null)
+            if (!_sprites.TryGetValue(path, out var sprite) || sprite == null)
             {
-                asset = ReadSprite(Path.Combine(_folder, name));
-                _assets[name] = asset;
+                _sprites[path] = sprite = ReadSprite(Path.Combine(_folder, path));
             }
 
-            return asset as T;
+            return sprite as T;
         }
 
-        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object
+        public AssetBundleRequest LoadAssetAsync<T>(string path) where T : Object
         {
-            var request = new AssetBundleRequest { _result = LoadAsset<T>(name) };
+            var request = new AssetBundleRequest { _result = LoadAsset<T>(path) };
             Engine.CompleteNextFrame(request);
             return request;
         }
 
-        /// <summary>With true, the assets loaded from the bundle are destroyed too.</summary>
+        /// <summary>With true, the sprites loaded from the bundle are destroyed too.</summary>
         public void Unload(bool unloadAllLoadedObjects)
         {
             if (unloadAllLoadedObjects)
             {
-                foreach (var asset in _assets.Values)
+                foreach (var sprite in _sprites.Values)
                 {
-                    DestroyImmediate(asset);
+                    DestroyImmediate(sprite);
                 }
             }
 
-            _assets.Clear();
+            _sprites.Clear();
             Loaded.Remove(this);
             _destroyed = true;
         }
@@ -99,16 +91,12 @@ namespace UnityEngine
             var header = new byte[24];
             using (var stream = File.OpenRead(file))
             {
-                if (stream.Read(header, 0, 24) < 24 || header[0] != 0x89 || header[1] != (byte)'P')
-                {
-                    Debug.LogWarning($"Not a PNG file: {file}");
-                    return null;
-                }
+                stream.ReadExactly(header);
             }
 
             return Sprite.Create(Path.GetFileNameWithoutExtension(file), BigEndian(header, 16), BigEndian(header, 20));
         }
 
-        private static int BigEndian(byte[] bytes, int at) => bytes[at] << 24 | bytes[at + 1] << 16 | bytes[at + 2] << 8 | bytes[at + 3];
+        private static int BigEndian(byte[] b, int at) => b[at] << 24 | b[at + 1] << 16 | b[at + 2] << 8 | b[at + 3];
     }
 }

@@ -1,5 +1,7 @@
-// Stand-in for UnityEngine's Component, Behaviour and MonoBehaviour. The magic methods (Awake,
-// Start, Update, OnApplicationPause, ...) are found by reflection and called by Engine.
+// Stand-in for UnityEngine's Component, Behaviour and MonoBehaviour. Engine finds and calls the
+// magic methods (Awake, Start, Update, OnApplicationPause, ...) by reflection.
+using System;
+
 namespace UnityEngine
 {
     public class Component : Object
@@ -19,7 +21,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() => _gameObject.GetComponent<T>();
 
-        public Component GetComponent(System.Type type) => _gameObject.GetComponent(type);
+        public Component GetComponent(Type type) => _gameObject.GetComponent(type);
 
         public T[] GetComponents<T>() => _gameObject.GetComponents<T>();
 
@@ -27,15 +29,15 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _gameObject.GetComponentsInChildren<T>(includeInactive);
 
-        public T GetComponentInParent<T>() => _gameObject.GetComponentInParent<T>();
-
         public void SendMessage(string methodName, object value = null) => _gameObject.SendMessage(methodName, value);
 
-        internal override void ResetClone()
+        /// <summary>A field-by-field copy without the engine's bookkeeping.</summary>
+        internal virtual Component CloneComponent()
         {
-            base.ResetClone();
-            _gameObject = null;
-            _awoken = false;
+            var copy = (Component)MemberwiseClone();
+            copy._gameObject = null;
+            copy._awoken = false;
+            return copy;
         }
     }
 
@@ -50,10 +52,11 @@ namespace UnityEngine
     {
         internal bool _started;
 
-        internal override void ResetClone()
+        internal override Component CloneComponent()
         {
-            base.ResetClone();
-            _started = false;
+            var copy = (MonoBehaviour)base.CloneComponent();
+            copy._started = false;
+            return copy;
         }
     }
 }

@@ -75,11 +75,16 @@ namespace UnityEngine
 
             foreach (var pending in _waits.ToArray())
             {
-                var done = true;
+                // A predicate that throws ends its wait without resuming it, as it ends a coroutine.
+                bool? done = null;
                 Guard(() => done = !pending.wait.keepWaiting);
-                if (done)
+                if (done != false)
                 {
                     _waits.Remove(pending);
+                }
+
+                if (done == true)
+                {
                     Enqueue(pending.then);
                     work++;
                 }
@@ -105,7 +110,6 @@ namespace UnityEngine
             return work;
         }
 
-        /// <summary>Runs the action during the next Frame(), in the queue of posted continuations.</summary>
         public static void NextFrame(Action action) => Enqueue(action);
 
         public static void RegisterScene(string name, Action build)
@@ -179,7 +183,6 @@ namespace UnityEngine
 
         internal static void AddEndOfFrame(Action then) => _endOfFrame.Add(then);
 
-        /// <summary>Completes the operation during the frame after the current one.</summary>
         internal static void CompleteNextFrame(AsyncOperation op) => _operations.Add((op, FrameIndex + 1));
 
         internal static void DestroyLater(Object obj) => _toDestroy.Add(obj);

@@ -11,11 +11,6 @@ namespace UnityEngine
         internal readonly List<Component> _components = new List<Component>();
         internal bool _activeSelf = true;
         internal SceneData _scene;
-        private Transform _transform;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name) : this(name, new Transform())
         {
@@ -23,33 +18,29 @@ namespace UnityEngine
 
         public GameObject(string name, params Type[] components) : this(name)
         {
-            foreach (var type in components)
-            {
-                AddComponent(type);
-            }
+            Array.ForEach(components, type => AddComponent(type));
         }
 
         internal GameObject(string name, Transform transform)
         {
             this.name = name;
             Engine.Register(this);
-            _transform = transform;
+            this.transform = transform;
             Attach(transform);
         }
 
         public int layer { get; set; }
 
-        public Transform transform => _transform;
-
-        public GameObject gameObject => this;
+        public Transform transform { get; private set; }
 
         public bool activeSelf => _activeSelf;
 
+        /// <summary>Active when it and all its parents are.</summary>
         public bool activeInHierarchy
         {
             get
             {
-                for (var t = _transform; t != null; t = t._parent)
+                for (var t = transform; t != null; t = t._parent)
                 {
                     if (!t.gameObject._activeSelf)
                     {
@@ -81,32 +72,29 @@ namespace UnityEngine
             {
                 foreach (var required in require.types)
                 {
-                    if (required != null && !required.IsAbstract && GetComponent(required) == null)
+                    if (!required.IsAbstract && GetComponent(required) == null)
                     {
                         AddComponent(required);
                     }
                 }
             }
 
-            if (type == typeof(Transform))
+            if (type.IsInstanceOfType(transform))
             {
-                return _transform;
+                return transform;
             }
 
             var component = (Component)Activator.CreateInstance(type, true);
             if (component is RectTransform rect)
             {
-                if (_transform is RectTransform existing)
-                {
-                    return existing;
-                }
-
                 ReplaceTransform(rect);
-                return rect;
+            }
+            else
+            {
+                Attach(component);
+                Engine.TryAwake(component);
             }
 
-            Attach(component);
-            Engine.TryAwake(component);
             return component;
         }
 
@@ -120,28 +108,24 @@ namespace UnityEngine
         /// <summary>UI objects: the RectTransform takes the Transform's place, parent and children.</summary>
         private void ReplaceTransform(RectTransform rect)
         {
-            var old = _transform;
+            var old = transform;
             rect.localPosition = old.localPosition;
             rect.localRotation = old.localRotation;
             rect.localScale = old.localScale;
-            rect._parent = old._parent;
             rect._children = old._children;
-            foreach (var child in rect._children)
-            {
-                child._parent = rect;
-            }
-
+            rect._children.ForEach(child => child._parent = rect);
+            rect._parent = old._parent;
             if (old._parent != null)
             {
                 old._parent._children[old._parent._children.IndexOf(old)] = rect;
             }
 
             rect._gameObject = this;
-            _components[_components.IndexOf(old)] = rect;
-            _transform = rect;
-            old._destroyed = true;
-            Engine.Register(rect);
             rect._awoken = true;
+            _components[_components.IndexOf(old)] = rect;
+            Engine.Register(rect);
+            old._destroyed = true;
+            transform = rect;
         }
 
         public T GetComponent<T>()
@@ -157,18 +141,7 @@ namespace UnityEngine
             return default;
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (var component in _components)
-            {
-                if (type.IsInstanceOfType(component))
-                {
-                    return component;
-                }
-            }
-
-            return null;
-        }
+        public Component GetComponent(Type type) => _components.Find(type.IsInstanceOfType);
 
         public T[] GetComponents<T>()
         {
@@ -184,7 +157,7 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        /// <summary>Self first, then depth first; only active objects unless includeInactive.</summary>
+        /// <summary>Self first, then depth first; on active objects only unless includeInactive.</summary>
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             var all = GetComponentsInChildren<T>(includeInactive);
@@ -200,61 +173,30 @@ namespace UnityEngine
 
         private static void Collect<T>(GameObject go, bool includeInactive, List<T> found)
         {
-            if (!includeInactive && !go.activeInHierarchy)
+            if (includeInactive || go.activeInHierarchy)
             {
-                return;
+                found.AddRange(go.GetComponents<T>());
+                go.transform._children.ForEach(child => Collect(child.gameObject, includeInactive, found));
             }
-
-            found.AddRange(go.GetComponents<T>());
-            foreach (var child in go._transform._children)
-            {
-                Collect(child.gameObject, includeInactive, found);
-            }
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (var t = _transform; t != null; t = t._parent)
-            {
-                if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent<T>() is T match)
-                {
-                    return match;
-                }
-            }
-
-            return default;
         }
 
         /// <summary>Calls the method (any visibility, base classes too) on every component that has it.</summary>
         public void SendMessage(string methodName, object value = null)
         {
             Engine.InstallContext();
-            if (!activeInHierarchy)
+            if (activeInHierarchy)
             {
-                return;
-            }
-
-            foreach (var component in _components.ToArray())
-            {
-                if (!component._destroyed)
+                foreach (var component in _components.ToArray())
                 {
-                    Engine.Call(component, methodName, value);
+                    if (!component._destroyed)
+                    {
+                        Engine.Call(component, methodName, value);
+                    }
                 }
             }
         }
 
         /// <summary>The first active object with that name.</summary>
-        public static GameObject Find(string name)
-        {
-            foreach (var go in Engine.GameObjects)
-            {
-                if (!go._destroyed && go.name == name && go.activeInHierarchy)
-                {
-                    return go;
-                }
-            }
-
-            return null;
-        }
+        public static GameObject Find(string name) => Engine.GameObjects.Find(go => go.name == name && go.activeInHierarchy);
     }
 }

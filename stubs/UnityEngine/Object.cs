@@ -1,41 +1,25 @@
-// Stand-in for UnityEngine.Object: names, Unity's "destroyed compares == null", Destroy at the end
-// of the frame, and Instantiate, which clones a GameObject tree and points references inside it at
-// the clones.
+// Stand-in for UnityEngine.Object: names, Unity's "a destroyed object compares == null", Destroy at
+// the end of the frame, and Instantiate, which clones a GameObject tree and points the references
+// inside it at the clones.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine.Events;
+using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
     public class Object
     {
-        private static int _nextId;
-
         internal bool _destroyed;
-        private int _id = ++_nextId;
-        private string _name = "";
 
-        public virtual string name
-        {
-            get => _name;
-            set => _name = value;
-        }
-
-        public int GetInstanceID() => _id;
-
-        public override string ToString() => $"{name} ({GetType().FullName})";
+        public virtual string name { get; set; } = "";
 
         public override bool Equals(object other) => other is Object o ? this == o : other == null && IsNull(this);
 
-        public override int GetHashCode() => _id;
+        public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 
-        public static bool operator ==(Object a, Object b)
-        {
-            var aNull = IsNull(a);
-            var bNull = IsNull(b);
-            return aNull || bNull ? aNull && bNull : ReferenceEquals(a, b);
-        }
+        public static bool operator ==(Object a, Object b) => IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b);
 
         public static bool operator !=(Object a, Object b) => !(a == b);
 
@@ -52,61 +36,39 @@ namespace UnityEngine
             }
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!IsNull(obj))
-            {
-                DestroyNow(obj);
-            }
-        }
+        public static void DestroyImmediate(Object obj) => DestroyNow(obj);
 
         internal static void DestroyNow(Object obj)
         {
-            if (IsNull(obj))
+            if (IsNull(obj) || obj is Transform)
             {
                 return;
             }
 
-            switch (obj)
+            if (obj is GameObject go)
             {
-                case GameObject go:
-                    go.transform.SetParentRaw(null);
-                    DestroyTree(go);
-                    break;
-                case Transform _:
-                    Debug.LogError("Destroying the Transform is not allowed; destroy its GameObject.");
-                    break;
-                case Component component:
-                    component.gameObject._components.Remove(component);
-                    component._destroyed = true;
-                    break;
-                default:
-                    obj._destroyed = true;
-                    break;
+                go.transform.SetParentRaw(null);
+                DestroyTree(go);
             }
+
+            (obj as Component)?.gameObject._components.Remove((Component)obj);
+            obj._destroyed = true;
         }
 
         private static void DestroyTree(GameObject go)
         {
             go._destroyed = true;
-            foreach (var component in go._components)
-            {
-                component._destroyed = true;
-            }
-
-            foreach (var child in go.transform._children)
-            {
-                DestroyTree(child.gameObject);
-            }
+            go._components.ForEach(c => c._destroyed = true);
+            go.transform._children.ForEach(child => DestroyTree(child.gameObject));
         }
 
-        /// <summary>Moves the object's root into the scene that no Single load unloads.</summary>
+        /// <summary>Moves the object's root into a kept scene that no Single load unloads.</summary>
         public static void DontDestroyOnLoad(Object target)
         {
             var go = target as GameObject ?? (target as Component)?.gameObject;
             if (!IsNull(go))
             {
-                Engine.KeptScene ??= Engine.NewScene("DontDestroyOnLoad");
+                Engine.KeptScene ??= new SceneData { name = "DontDestroyOnLoad", isLoaded = true };
                 go.transform.root.gameObject._scene = Engine.KeptScene;
             }
         }
@@ -126,50 +88,34 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public static T FindObjectOfType<T>()
-        {
-            var all = FindObjectsOfType<T>();
-            return all.Length > 0 ? all[0] : default;
-        }
-
         public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null, true);
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object => Instantiate(original, parent, false);
 
+        /// <summary>
+        /// Clones a GameObject (or a component's GameObject, giving back the matching component) with
+        /// its children; other objects are copied field by field.
+        /// </summary>
         public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object
         {
-            if (IsNull(original))
-            {
-                throw new ArgumentException("The Object you want to instantiate is null.");
-            }
-
             var source = original as GameObject ?? (original as Component)?.gameObject;
-            if (source == null)
+            if (IsNull(source))
             {
-                var copy = (Object)original.MemberwiseClone();
-                copy._id = ++_nextId;
-                copy._name = original.name + "(Clone)";
-                return (T)copy;
+                return IsNull(original) ? throw new ArgumentException("The Object you want to instantiate is null.") : (T)original.MemberwiseClone();
             }
 
             var map = new Dictionary<Object, Object>();
             var root = CloneTree(source, map);
             root.name = source.name + "(Clone)";
-            var worldPosition = source.transform.position;
-            if (!IsNull(parent))
-            {
-                root.transform.SetParentRaw(parent);
-                root._scene = null;
-            }
-
+            root.transform.SetParentRaw(parent);
             if (instantiateInWorldSpace)
             {
-                root.transform.position = worldPosition;
+                root.transform.position = source.transform.position;
             }
 
-            foreach (var pair in map)
+            foreach (var clone in map.Values)
             {
-                if (pair.Value is Component component)
+                if (clone is Component component)
                 {
                     Remap(component, map);
                 }
@@ -181,39 +127,29 @@ namespace UnityEngine
 
         private static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
         {
-            var transform = (Transform)source.transform.MemberwiseClone();
-            transform.ResetClone();
-            transform._children = new List<Transform>();
-            transform._parent = null;
-            var go = new GameObject(source.name, transform) { layer = source.layer };
+            var go = new GameObject(source.name, (Transform)source.transform.CloneComponent()) { layer = source.layer };
             go._activeSelf = source._activeSelf;
             map[source] = go;
-            map[source.transform] = transform;
+            map[source.transform] = go.transform;
             foreach (var component in source._components)
             {
-                if (component is Transform)
+                if (!(component is Transform))
                 {
-                    continue;
+                    var copy = component.CloneComponent();
+                    go.Attach(copy);
+                    map[component] = copy;
                 }
-
-                var copy = (Component)component.MemberwiseClone();
-                copy.ResetClone();
-                go.Attach(copy);
-                map[component] = copy;
             }
 
             foreach (var child in source.transform._children)
             {
-                CloneTree(child.gameObject, map).transform.SetParentRaw(transform);
+                CloneTree(child.gameObject, map).transform.SetParentRaw(go.transform);
             }
 
             return go;
         }
 
-        /// <summary>
-        /// Points fields that reference the cloned tree at the clones, gives UnityEvent fields a
-        /// fresh event, and copies arrays of objects with their entries remapped.
-        /// </summary>
+        /// <summary>Fields that reference the cloned tree point at the clones; UnityEvents start empty.</summary>
         private static void Remap(Component component, Dictionary<Object, Object> map)
         {
             for (var type = component.GetType(); type != typeof(MonoBehaviour) && type != typeof(Behaviour)
@@ -222,35 +158,16 @@ namespace UnityEngine
                 foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     var value = field.GetValue(component);
-                    switch (value)
+                    if (value is Object obj && map.TryGetValue(obj, out var clone))
                     {
-                        case Object obj when map.TryGetValue(obj, out var clone):
-                            field.SetValue(component, clone);
-                            break;
-                        case UnityEvent evt:
-                            field.SetValue(component, Activator.CreateInstance(evt.GetType()));
-                            break;
-                        case Array array when typeof(Object).IsAssignableFrom(array.GetType().GetElementType()):
-                            var copy = (Array)array.Clone();
-                            for (var i = 0; i < copy.Length; i++)
-                            {
-                                if (copy.GetValue(i) is Object entry && map.TryGetValue(entry, out var entryClone))
-                                {
-                                    copy.SetValue(entryClone, i);
-                                }
-                            }
-
-                            field.SetValue(component, copy);
-                            break;
+                        field.SetValue(component, clone);
+                    }
+                    else if (value is UnityEvent)
+                    {
+                        field.SetValue(component, Activator.CreateInstance(value.GetType()));
                     }
                 }
             }
-        }
-
-        internal virtual void ResetClone()
-        {
-            _id = ++_nextId;
-            _destroyed = false;
         }
     }
 }

@@ -29,12 +29,6 @@ namespace UnityEngine
             set => localRotation = value;
         }
 
-        public Vector3 eulerAngles
-        {
-            get => localRotation.eulerAngles;
-            set => localRotation = Quaternion.Euler(value);
-        }
-
         public void Rotate(Vector3 eulers) => localRotation *= Quaternion.Euler(eulers);
 
         public Transform parent
@@ -73,6 +67,14 @@ namespace UnityEngine
             _parent?._children.Remove(this);
             _parent = parent;
             parent?._children.Add(this);
+        }
+
+        internal override Component CloneComponent()
+        {
+            var copy = (Transform)base.CloneComponent();
+            copy._parent = null;
+            copy._children = new List<Transform>();
+            return copy;
         }
 
         /// <summary>Iterates a copy, so children may be destroyed or moved meanwhile.</summary>

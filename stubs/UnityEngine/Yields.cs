@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's AsyncOperation family and yield instructions. Engine completes them:
-// operations on a later frame, WaitUntil/WaitForSecondsRealtime checked once a frame,
+// operations on the next frame, WaitUntil and WaitForSecondsRealtime checked once a frame,
 // WaitForEndOfFrame at the end of the frame.
 using System;
 using System.Collections.Generic;
@@ -12,38 +12,20 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        private List<Action> _continuations = new List<Action>();
+        private readonly List<Action> _continuations = new List<Action>();
 
         public bool isDone { get; private set; }
 
         public float progress => isDone ? 1f : 0f;
 
-        public bool allowSceneActivation { get; set; } = true;
-
-        public event Action<AsyncOperation> completed;
-
-        internal void Complete()
+        internal virtual void Complete()
         {
             isDone = true;
-            OnComplete();
-            foreach (var continuation in _continuations)
-            {
-                Engine.Enqueue(continuation);
-            }
-
-            _continuations = null;
-            var handlers = completed;
-            if (handlers != null)
-            {
-                Engine.Enqueue(() => handlers(this));
-            }
+            _continuations.ForEach(Engine.Enqueue);
+            _continuations.Clear();
         }
 
-        internal virtual void OnComplete()
-        {
-        }
-
-        /// <summary>Resumes the continuation through Engine's queue once done.</summary>
+        /// <summary>The continuation resumes through Engine's queue once the operation is done.</summary>
         internal void WhenDone(Action continuation)
         {
             if (isDone)
@@ -68,7 +50,11 @@ namespace UnityEngine
 
         public Object asset { get; private set; }
 
-        internal override void OnComplete() => asset = _result;
+        internal override void Complete()
+        {
+            asset = _result;
+            base.Complete();
+        }
     }
 
     public abstract class CustomYieldInstruction
@@ -80,19 +66,16 @@ namespace UnityEngine
     {
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
+    public sealed class WaitForSecondsRealtime : CustomYieldInstruction
     {
         private readonly double _until;
 
         public WaitForSecondsRealtime(float time)
         {
-            waitTime = time;
             _until = Engine.Realtime + time;
         }
 
-        public float waitTime { get; }
-
-        // The tolerance absorbs float steps: 60 steps of 1/60 count as one second.
+        // The tolerance absorbs float steps: 60 steps of 1/60 make one second.
         public override bool keepWaiting => Engine.Realtime < _until - 1e-6;
     }
 

@@ -1,53 +1,25 @@
-// Stand-in for UnityEngine.Playables: a small playable graph (nodes with inputs and a time) with
-// script behaviours, enough to drive timeline tracks from a test. No animation or audio.
-using System;
+// Stand-in for UnityEngine.Playables: a small playable graph (nodes with inputs and a time) running
+// script behaviours, enough to drive timeline tracks from a test. No animation, audio or director.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public struct PropertyName : IEquatable<PropertyName>
-    {
-        private readonly string _name;
-
-        public PropertyName(string name)
-        {
-            _name = name ?? "";
-        }
-
-        public static implicit operator PropertyName(string name) => new PropertyName(name);
-        public static bool operator ==(PropertyName a, PropertyName b) => a.Equals(b);
-        public static bool operator !=(PropertyName a, PropertyName b) => !a.Equals(b);
-        public bool Equals(PropertyName other) => (_name ?? "") == (other._name ?? "");
-        public override bool Equals(object other) => other is PropertyName p && Equals(p);
-        public override int GetHashCode() => (_name ?? "").GetHashCode();
-        public override string ToString() => _name ?? "";
-    }
-
     public interface IExposedPropertyTable
     {
-        void SetReferenceValue(PropertyName id, Object value);
-        Object GetReferenceValue(PropertyName id, out bool idValid);
-        void ClearReferenceValue(PropertyName id);
+        void SetReferenceValue(string id, Object value);
+        Object GetReferenceValue(string id, out bool idValid);
     }
 
     public struct ExposedReference<T> where T : Object
     {
-        public PropertyName exposedName;
+        public string exposedName;
         public Object defaultValue;
 
         /// <summary>The table's binding for the name, else the default value.</summary>
         public T Resolve(IExposedPropertyTable resolver)
         {
-            if (resolver != null)
-            {
-                var value = resolver.GetReferenceValue(exposedName, out var valid);
-                if (valid)
-                {
-                    return value as T;
-                }
-            }
-
-            return defaultValue as T;
+            var value = resolver?.GetReferenceValue(exposedName ?? "", out _);
+            return (value ?? defaultValue) as T;
         }
     }
 }
@@ -57,14 +29,11 @@ namespace UnityEngine.Playables
     internal sealed class GraphData : IExposedPropertyTable
     {
         public readonly List<PlayableData> Playables = new List<PlayableData>();
-        public readonly Dictionary<PropertyName, Object> Bindings = new Dictionary<PropertyName, Object>();
-        public IExposedPropertyTable Resolver;
+        private readonly Dictionary<string, Object> _bindings = new Dictionary<string, Object>();
 
-        public void SetReferenceValue(PropertyName id, Object value) => Bindings[id] = value;
+        public void SetReferenceValue(string id, Object value) => _bindings[id] = value;
 
-        public Object GetReferenceValue(PropertyName id, out bool idValid) => (idValid = Bindings.TryGetValue(id, out var value)) ? value : null;
-
-        public void ClearReferenceValue(PropertyName id) => Bindings.Remove(id);
+        public Object GetReferenceValue(string id, out bool idValid) => (idValid = _bindings.TryGetValue(id, out var value)) ? value : null;
     }
 
     internal sealed class PlayableData
@@ -78,7 +47,6 @@ namespace UnityEngine.Playables
 
     public struct FrameData
     {
-        public float deltaTime { get; internal set; }
     }
 
     public struct PlayableGraph
@@ -87,38 +55,13 @@ namespace UnityEngine.Playables
 
         public static PlayableGraph Create() => new PlayableGraph { _data = new GraphData() };
 
-        public static PlayableGraph Create(string name) => Create();
-
-        public bool IsValid() => _data != null;
-
         /// <summary>The index-th playable without a connected output, in creation order.</summary>
-        public Playable GetRootPlayable(int index)
-        {
-            foreach (var playable in _data.Playables)
-            {
-                if (!playable.HasOutput && index-- == 0)
-                {
-                    return new Playable(playable);
-                }
-            }
+        public Playable GetRootPlayable(int index) => new Playable(_data.Playables.FindAll(p => !p.HasOutput)[index]);
 
-            return Playable.Null;
-        }
-
-        public int GetRootPlayableCount() => _data.Playables.FindAll(p => !p.HasOutput).Count;
-
-        /// <summary>The graph's own table unless SetResolver gave another.</summary>
-        public IExposedPropertyTable GetResolver() => _data.Resolver ?? _data;
-
-        public void SetResolver(IExposedPropertyTable resolver) => _data.Resolver = resolver;
+        public IExposedPropertyTable GetResolver() => _data;
 
         public bool Connect(Playable source, int sourceOutputPort, Playable destination, int destinationInputPort)
         {
-            if (source.IsNull() || destination.IsNull())
-            {
-                return false;
-            }
-
             var inputs = destination._data.Inputs;
             while (inputs.Count <= destinationInputPort)
             {
@@ -139,47 +82,29 @@ namespace UnityEngine.Playables
             }
         }
 
-        /// <summary>Moves each root's time on and calls ProcessFrame from the roots down.</summary>
+        /// <summary>Moves each root's time on, then calls ProcessFrame on it and, below it, its inputs.</summary>
         public void Evaluate(float deltaTime = 0f)
         {
-            var visited = new HashSet<PlayableData>();
-            foreach (var playable in _data.Playables.ToArray())
+            foreach (var playable in _data.Playables.FindAll(p => !p.HasOutput))
             {
-                if (!playable.HasOutput)
-                {
-                    playable.Time += deltaTime;
-                    Process(playable, deltaTime, visited);
-                }
+                playable.Time += deltaTime;
+                Process(playable);
             }
         }
 
-        private static void Process(PlayableData playable, float deltaTime, HashSet<PlayableData> visited)
+        private static void Process(PlayableData playable)
         {
-            if (playable == null || !visited.Add(playable))
+            if (playable != null)
             {
-                return;
+                playable.Behaviour?.ProcessFrame(new Playable(playable), new FrameData(), null);
+                playable.Inputs.ForEach(Process);
             }
-
-            playable.Behaviour?.ProcessFrame(new Playable(playable), new FrameData { deltaTime = deltaTime }, null);
-            foreach (var input in playable.Inputs)
-            {
-                Process(input, deltaTime, visited);
-            }
-        }
-
-        public void Destroy()
-        {
-            _data?.Playables.Clear();
         }
 
         internal PlayableData Add(PlayableBehaviour behaviour, int inputCount)
         {
             var playable = new PlayableData { Graph = _data, Behaviour = behaviour };
-            for (var i = 0; i < inputCount; i++)
-            {
-                playable.Inputs.Add(null);
-            }
-
+            playable.Inputs.AddRange(new PlayableData[inputCount]);
             _data.Playables.Add(playable);
             return playable;
         }
@@ -198,13 +123,9 @@ namespace UnityEngine.Playables
 
         public static Playable Create(PlayableGraph graph, int inputCount = 0) => new Playable(graph.Add(null, inputCount));
 
-        public bool IsNull() => _data == null;
-
-        public bool IsValid() => _data != null;
-
         public int GetInputCount() => _data.Inputs.Count;
 
-        public Playable GetInput(int inputPort) => inputPort < _data.Inputs.Count ? new Playable(_data.Inputs[inputPort]) : Null;
+        public Playable GetInput(int inputPort) => new Playable(_data.Inputs[inputPort]);
 
         public PlayableGraph GetGraph() => new PlayableGraph { _data = _data.Graph };
 
@@ -225,33 +146,14 @@ namespace UnityEngine.Playables
         public static ScriptPlayable<T> Create(PlayableGraph graph, int inputCount = 0) => Create(graph, null, inputCount);
 
         /// <summary>The behaviour is a field-by-field copy of the template (a new T without one).</summary>
-        public static ScriptPlayable<T> Create(PlayableGraph graph, T template, int inputCount = 0)
-        {
-            var behaviour = template == null ? new T() : (T)template.Copy();
-            return new ScriptPlayable<T>(graph.Add(behaviour, inputCount));
-        }
+        public static ScriptPlayable<T> Create(PlayableGraph graph, T template, int inputCount = 0) =>
+            new ScriptPlayable<T>(graph.Add(template == null ? new T() : (T)template.Copy(), inputCount));
 
-        public T GetBehaviour() => (T)_data?.Behaviour;
-
-        public int GetInputCount() => ((Playable)this).GetInputCount();
-
-        public Playable GetInput(int inputPort) => ((Playable)this).GetInput(inputPort);
-
-        public PlayableGraph GetGraph() => ((Playable)this).GetGraph();
-
-        public double GetTime() => ((Playable)this).GetTime();
+        public T GetBehaviour() => (T)_data.Behaviour;
 
         public static implicit operator Playable(ScriptPlayable<T> playable) => new Playable(playable._data);
 
-        public static explicit operator ScriptPlayable<T>(Playable playable)
-        {
-            if (playable._data != null && !(playable._data.Behaviour is T))
-            {
-                throw new InvalidCastException($"Can't cast the playable to ScriptPlayable<{typeof(T).Name}>.");
-            }
-
-            return new ScriptPlayable<T>(playable._data);
-        }
+        public static explicit operator ScriptPlayable<T>(Playable playable) => new ScriptPlayable<T>(playable._data);
     }
 
     public class PlayableBehaviour

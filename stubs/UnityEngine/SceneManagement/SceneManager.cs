@@ -1,18 +1,14 @@
 // Stand-in for UnityEngine.SceneManagement: a scene is what the host's registered builder makes.
 // Loading runs the builder at once, wakes the new objects after it, and completes a frame later.
-using System;
-using System.Collections.Generic;
-
 namespace UnityEngine.SceneManagement
 {
     internal sealed class SceneData
     {
         public string name;
-        public int handle;
         public bool isLoaded;
     }
 
-    public struct Scene : IEquatable<Scene>
+    public struct Scene
     {
         internal readonly SceneData _data;
 
@@ -23,32 +19,14 @@ namespace UnityEngine.SceneManagement
 
         public string name => _data?.name;
 
-        public int handle => _data?.handle ?? 0;
-
         public bool isLoaded => _data != null && _data.isLoaded;
 
         public bool IsValid() => isLoaded;
 
-        public GameObject[] GetRootGameObjects()
-        {
-            var roots = new List<GameObject>();
-            foreach (var go in Engine.GameObjects)
-            {
-                if (!go._destroyed && _data != null && go.transform.parent == null && go._scene == _data)
-                {
-                    roots.Add(go);
-                }
-            }
-
-            return roots.ToArray();
-        }
-
         public static bool operator ==(Scene a, Scene b) => a._data == b._data;
         public static bool operator !=(Scene a, Scene b) => a._data != b._data;
-        public bool Equals(Scene other) => _data == other._data;
-        public override bool Equals(object other) => other is Scene s && Equals(s);
-        public override int GetHashCode() => handle;
-        public override string ToString() => name ?? "";
+        public override bool Equals(object other) => other is Scene s && s._data == _data;
+        public override int GetHashCode() => _data?.GetHashCode() ?? 0;
     }
 
     public enum LoadSceneMode
@@ -59,6 +37,7 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
+        /// <summary>Loaded scenes in load order (the DontDestroyOnLoad scene is not counted).</summary>
         public static int sceneCount => Engine.LoadedScenes.Count;
 
         public static Scene GetSceneAt(int index) => new Scene(Engine.LoadedScenes[index]);
@@ -83,7 +62,7 @@ namespace UnityEngine.SceneManagement
                 }
             }
 
-            var scene = Engine.NewScene(sceneName);
+            var scene = new SceneData { name = sceneName, isLoaded = true };
             Engine.LoadedScenes.Add(scene);
             if (mode == LoadSceneMode.Single || Engine.ActiveScene == null)
             {
@@ -99,7 +78,7 @@ namespace UnityEngine.SceneManagement
         /// <summary>Destroys the scene's objects at once; null when the scene is not loaded.</summary>
         public static AsyncOperation UnloadSceneAsync(Scene scene)
         {
-            if (!scene.isLoaded || !Engine.LoadedScenes.Contains(scene._data))
+            if (!Engine.LoadedScenes.Contains(scene._data))
             {
                 return null;
             }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Events (UnityAction, UnityEvent) and the uGUI components the game reads
-// (Button, Image, Text, VerticalLayoutGroup). No drawing and no input: the host invokes clicks.
+// (Button, Image, Text, VerticalLayoutGroup). No drawing and no input: the host invokes the clicks.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -30,35 +30,24 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.UI
 {
-    using UnityEngine.Events;
-
     public class Button : MonoBehaviour
     {
-        public class ButtonClickedEvent : UnityEvent
+        public class ButtonClickedEvent : Events.UnityEvent
         {
         }
 
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-
-        public bool interactable { get; set; } = true;
     }
 
     [RequireComponent(typeof(RectTransform))]
-    public class Graphic : MonoBehaviour
-    {
-        public Color color { get; set; } = Color.white;
-
-        public RectTransform rectTransform => transform as RectTransform;
-    }
-
-    public class Image : Graphic
+    public class Image : MonoBehaviour
     {
         public Sprite sprite { get; set; }
-
         public float fillAmount { get; set; } = 1f;
     }
 
-    public class Text : Graphic
+    [RequireComponent(typeof(RectTransform))]
+    public class Text : MonoBehaviour
     {
         public string text { get; set; } = "";
     }
