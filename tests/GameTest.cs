@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using Framework.Service;
 using net.dorrino.scenehandler;
 using net.dorrino.stacksmash;
@@ -25,6 +26,8 @@ namespace StackSmash.Tests
             Engine.PersistentDataPath = DataPath;
             Engine.RemoteSettingsFile = Path.Combine(DataPath, "remote-settings.json");
             Host.RealTime = false;
+            // The test runner holds pool threads; timers (Task.Delay in the game) need free ones.
+            ThreadPool.SetMinThreads(16, 16);
         }
 
         protected string PlayerDataFile => Path.Combine(DataPath, PathConstants.PlayerDataJson);
