@@ -67,10 +67,10 @@ namespace StackSmash.Tests
             Assert.False(GameUiSceneController.Get.SceneView.Canvas.gameObject.activeSelf);
             Assert.False(GameUiSceneController.Get.SceneView.ButtonsTransform.gameObject.activeSelf);
 
-            Host.RunFor(4f);
-            Assert.InRange(OffsetMax(Screen.ReviveTimer), -300f, -180f);
+            Host.RunFor(2.5f);
+            Assert.InRange(OffsetMax(Screen.ReviveTimer), -240f, -100f);
             Assert.True(Screen.ReviveButton.gameObject.activeSelf);
-            Host.RunFor(3.5f);
+            Host.RunFor(5f);
             Host.Settle();
             Assert.False(Screen.ReviveButton.gameObject.activeSelf);
         }
