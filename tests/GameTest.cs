@@ -57,7 +57,10 @@ namespace StackSmash.Tests
             return Game.PlatformSpawner.PlatformWithNum(num).Value;
         }
 
-        public void Dispose()
+        /// <summary>
+        /// Ends the session as the app's process would end, keeping the save folder.
+        /// </summary>
+        protected static void Shutdown()
         {
             var closing = SceneHandler.CloseAll();
             for (var frame = 0; frame < 600 && !closing.IsCompleted; frame++)
@@ -67,6 +70,11 @@ namespace StackSmash.Tests
 
             Services.Clear();
             Engine.Reset();
+        }
+
+        public void Dispose()
+        {
+            Shutdown();
             Directory.Delete(DataPath, true);
         }
     }
