@@ -77,8 +77,6 @@ namespace UnityEngine
         public static float time => (float)Engine.GameTime;
 
         public static float realtimeSinceStartup => (float)Engine.Realtime;
-
-        public static int frameCount => Engine.FrameIndex;
     }
 
     public struct LayerMask

@@ -24,7 +24,6 @@ namespace UnityEngine
     public sealed class Sprite : Object
     {
         public Rect rect { get; private set; }
-        public float pixelsPerUnit => 100f;
 
         /// <summary>Stand-in only (Unity makes sprites from textures): a sprite of that pixel size.</summary>
         public static Sprite Create(string name, float width, float height) => new Sprite { name = name, rect = new Rect(0f, 0f, width, height) };
@@ -141,7 +140,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get; }
         public Transform transform => gameObject.transform;
-        public Rigidbody2D rigidbody => gameObject.GetComponent<Rigidbody2D>();
     }
 
     public class ParticleSystem : Component

@@ -105,17 +105,6 @@ namespace UnityEngine
             return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(degrees * Mathf.Deg2Rad / 2f));
         }
 
-        public Vector3 eulerAngles => new Vector3(
-            Degrees(Math.Asin(Mathf.Clamp(2f * (w * x - y * z), -1f, 1f))),
-            Degrees(Math.Atan2(2f * (w * y + x * z), 1f - 2f * (x * x + y * y))),
-            Degrees(Math.Atan2(2f * (w * z + x * y), 1f - 2f * (x * x + z * z))));
-
-        private static float Degrees(double radians)
-        {
-            var d = (float)(radians * Mathf.Rad2Deg % 360.0);
-            return d < 0f ? d + 360f : d;
-        }
-
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
             a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
             a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,

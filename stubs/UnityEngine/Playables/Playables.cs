@@ -131,7 +131,6 @@ namespace UnityEngine.Playables
 
         public double GetTime() => _data.Time;
 
-        public void SetTime(double value) => _data.Time = value;
     }
 
     public struct ScriptPlayable<T> where T : PlayableBehaviour, new()

@@ -19,10 +19,6 @@ namespace UnityEngine.SceneManagement
 
         public string name => _data?.name;
 
-        public bool isLoaded => _data != null && _data.isLoaded;
-
-        public bool IsValid() => isLoaded;
-
         public static bool operator ==(Scene a, Scene b) => a._data == b._data;
         public static bool operator !=(Scene a, Scene b) => a._data != b._data;
         public override bool Equals(object other) => other is Scene s && s._data == _data;
@@ -42,7 +38,6 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetSceneAt(int index) => new Scene(Engine.LoadedScenes[index]);
 
-        public static Scene GetActiveScene() => new Scene(Engine.ActiveScene);
 
         /// <summary>Null (and an error) when no builder is registered under that name.</summary>
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)

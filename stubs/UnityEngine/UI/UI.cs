@@ -12,10 +12,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) => _listeners.Add(call);
 
-        public void RemoveListener(UnityAction call) => _listeners.Remove(call);
-
-        public void RemoveAllListeners() => _listeners.Clear();
-
         /// <summary>Calls each listener; one that throws is logged and the others still run.</summary>
         public void Invoke()
         {

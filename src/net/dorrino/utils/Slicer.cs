@@ -11,6 +11,11 @@ namespace net.dorrino.utils
     {
         private const float Reach = 0.25f;
 
+        /// <summary>
+        /// A line this close to an edge runs along it, so rounding after a cut makes no sliver.
+        /// </summary>
+        private const float Tolerance = 0.001f;
+
         public bool Left;
 
         /// <summary>
@@ -29,8 +34,8 @@ namespace net.dorrino.utils
             foreach (var target in FindObjectsOfType<SpriteRenderer>())
             {
                 var other = target.bounds;
-                if (target.gameObject == owner || target.gameObject.layer == trash || other.min.x >= x ||
-                    other.max.x <= x || other.min.y >= top.y || other.max.y <= bottom.y)
+                if (target.gameObject == owner || target.gameObject.layer == trash || other.min.x >= x - Tolerance ||
+                    other.max.x <= x + Tolerance || other.min.y >= top.y || other.max.y <= bottom.y)
                 {
                     continue;
                 }
