@@ -114,7 +114,7 @@ public class Platform : MonoBehaviour
                 // platform's slicers.
                 SlicePlatform(player);
 
-                // Every tracked platform, including those not yet reached, shrinks to the new
+                // Every other tracked platform, including those not yet reached, shrinks to the new
                 // width so later landings use the narrower size.
                 _game.PlatformSpawner.ResizePlatforms(_cutWidth, platform: this);
                 _game.PlatformSpawner.CurrentWidth = _cutWidth;

@@ -26,6 +26,16 @@ namespace StackSmash.Tests
             return Play("land 0", "land 0.05", "land 0.3", "land 0.6");
         }
 
+        /// <summary>
+        /// A shown ad plays for a second before its result comes.
+        /// </summary>
+        private static void PressReviveAndWatch()
+        {
+            Play("press ReviveButton");
+            Host.RunFor(1f);
+            Host.Settle();
+        }
+
         private static void AssertRevivedAboveTheHighestPlatform()
         {
             Assert.False(GameOverSceneController.Exists);
@@ -100,13 +110,14 @@ namespace StackSmash.Tests
         }
 
         [Fact]
-        public void AFinishedUnityAdRevivesThePlayerOnTheHighestPlatform()
+        public void AFinishedUnityAdRevivesThePlayerOnTheHighestPlatformAndLogsNoError()
         {
             Boot();
             Miss();
-            Play("press ReviveButton");
+            PressReviveAndWatch();
 
             Assert.False(UnityAdsSceneController.Exists);
+            Assert.Empty(Engine.Errors);
             AssertRevivedAboveTheHighestPlatform();
         }
 
@@ -118,7 +129,7 @@ namespace StackSmash.Tests
             Boot();
             Miss();
             Advertisement.NextShowResult = result;
-            Play("press ReviveButton");
+            PressReviveAndWatch();
 
             Assert.False(UnityAdsSceneController.Exists);
             AssertRestarted();

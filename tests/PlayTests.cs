@@ -92,7 +92,7 @@ namespace StackSmash.Tests
         [Theory]
         [InlineData(-0.4f)]
         [InlineData(0.4f)]
-        public void TheCutKeepsTheOverlapOfPlayerAndPlatform(float offset)
+        public void AnOffCentreLandingKeepsTheOverlapCutsTheOtherPlatformsToItAndLogsNoError(float offset)
         {
             Boot();
             Play("land 0");
@@ -107,6 +107,9 @@ namespace StackSmash.Tests
                 Assert.Equal(overlapMin, BoundsOf(kept).min.x, 3);
                 Assert.Equal(overlapMax, BoundsOf(kept).max.x, 3);
             }
+
+            Assert.All(new[] { 1, 3, 8 }, num => Assert.Equal(0.6f, BoundsOf(PlatformNum(num)).size.x, 3));
+            Assert.Empty(Engine.Errors);
         }
     }
 }

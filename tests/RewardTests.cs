@@ -112,6 +112,20 @@ namespace StackSmash.Tests
 
             Play("claim 1");
             Assert.Equal(50, Data.Coins);
+            Assert.True(Data.Inventory.Single().Claimed);
+        }
+
+        [Fact]
+        public void APricedSkinThePlayerCannotAffordIsNeitherBoughtNorWornNorClaimed()
+        {
+            Save(100, Reward("skin_lava", "LAVA SKIN", RewardType.Skin, 0, 150, false));
+            Boot();
+            var print = Play("press InventoryBtn", "claim 1");
+
+            Assert.Equal(100, Data.Coins);
+            Assert.Contains("LootLabel: LAVA SKIN - NOT CLAIMED", print);
+            AssertWearsSkin("skin_default", "#2E3440");
+            Assert.Contains("BubbleLabel: 1", Play("press CloseButton"));
         }
 
         [Fact]

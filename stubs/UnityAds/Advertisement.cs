@@ -1,5 +1,6 @@
 // Stand-in for Unity Ads (UnityEngine.Advertisements): a plain stand-in that does not reach the
-// ad service. Advertisement.NextShowResult lets a test choose the next Show's result.
+// ad service. A shown ad plays for a second of frames before its result comes.
+// Advertisement.NextShowResult lets a test choose the next Show's result.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -21,6 +22,8 @@ namespace UnityEngine.Advertisements
         /// <summary>Used by the next Show(placementId, options), then back to Finished.</summary>
         public static ShowResult NextShowResult = ShowResult.Finished;
 
+        private const float PlaySeconds = 1f;
+
         public static void Initialize(string gameId)
         {
             Debug.Log($"Unity Ads initialised (stand-in): {gameId}");
@@ -36,7 +39,7 @@ namespace UnityEngine.Advertisements
             var result = NextShowResult;
             NextShowResult = ShowResult.Finished;
             Debug.Log($"Unity Ads: Show {placementId} (stand-in) -> {result}");
-            Engine.NextFrame(() => options?.resultCallback?.Invoke(result));
+            Engine.AddWait(new WaitForSecondsRealtime(PlaySeconds), () => options?.resultCallback?.Invoke(result));
         }
     }
 }

@@ -5,7 +5,7 @@ namespace net.dorrino.stacksmash
 
     /// <summary>
     /// Applies a reward: coins are added and the reward removed, skins are bought if needed and
-    /// equipped, and the inventory entry is then marked claimed.
+    /// equipped unless the player cannot afford them, and the inventory entry is then marked claimed.
     /// </summary>
     public class ClaimRewardCommand : ASyncCommand
     {
@@ -29,9 +29,14 @@ namespace net.dorrino.stacksmash
                     break;
                 case RewardType.Skin:
                     // A skin is paid for only on its first claim and only when it has a price;
-                    // later claims just reselect it.
+                    // one the player can't afford yet stays unclaimed, later claims just reselect it.
                     if (!_reward.Claimed && _reward.CoinCost > 0)
                     {
+                        if (!Framework.Service.AbstractService<PlayerService>.Get.CanAfford(_reward.CoinCost))
+                        {
+                            return;
+                        }
+
                         Framework.Service.AbstractService<PlayerService>.Get.Buy(_reward.CoinCost);
                     }
                     

@@ -184,13 +184,17 @@ namespace net.dorrino.stacksmash
         }
 
         /// <summary>
-        /// The platform parameter is accepted but not read, so every tracked platform is resized.
+        /// Every tracked platform but the given one (a cut platform sizes itself) is resized.
         /// </summary>
         public void ResizePlatforms(float width, bool sync = true, float dur = 0.5f, Platform platform = null)
         {
             for (int i = 0; i < _platforms.Count; i++)
             {
                 Platform p = _platforms[i];
+                if (p == platform)
+                {
+                    continue;
+                }
 
                 p.Resize(width: width, sync: sync, dur: dur);
             }
