@@ -74,12 +74,14 @@ namespace StackSmash.Example
         }
 
         /// <summary>
-        /// Carries out one typed line, lets the game settle, and answers what the screen shows.
+        /// Carries out one typed line, lets the game settle, and answers what it said and what the
+        /// screen shows.
         /// </summary>
         public static string Handle(string line)
         {
             var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
             var argument = words.Length > 1 ? words[1] : "";
+            var said = "";
             switch (words.FirstOrDefault())
             {
                 case "land":
@@ -103,12 +105,18 @@ namespace StackSmash.Example
                 case "reload":
                     Bootstrap.ReloadGame();
                     break;
+                case "timeline":
+                    said = Effects.Timeline();
+                    break;
+                case "particles":
+                    said = Effects.Particles();
+                    break;
                 default:
-                    return "Lines: land <offset>, press <button>, claim <n>, pause, resume, quit, reload";
+                    return "Lines: land <offset>, press <button>, claim <n>, pause, resume, quit, reload, timeline, particles";
             }
 
             Settle();
-            return Print();
+            return said + Print();
         }
 
         /// <summary>

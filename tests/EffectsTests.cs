@@ -1,12 +1,6 @@
-using System.Collections.Generic;
-using System.Linq;
-using BrateLor.ParticleSystems.Demos;
-using Com.LuisPedroFonseca.ProCamera2D;
 using net.dorrino.stacksmash;
 using StackSmash.Example;
 using UnityEngine;
-using UnityEngine.Playables;
-using UnityEngine.Timeline;
 using UnityEngine.UI;
 using Xunit;
 
@@ -19,77 +13,22 @@ namespace StackSmash.Tests
             Engine.Reset();
         }
 
-        private static TimelineClip AddClip(TrackAsset track, double start, PC2DAddOrRemoveCameraTarget action,
-            Transform target)
-        {
-            var clip = track.CreateClip<PC2DAddOrRemoveCameraTargetClip>();
-            clip.start = start;
-            var asset = (PC2DAddOrRemoveCameraTargetClip) clip.asset;
-            asset.template.action = action;
-            asset.cameraTarget = new ExposedReference<Transform> { defaultValue = target };
-            return clip;
-        }
-
         [Fact]
         public void TheCameraTargetTrackAddsAndRemovesTheTargetWhenTheTimelinePassesEachClip()
         {
-            var camera = new GameObject("Camera", typeof(Camera)).AddComponent<ProCamera2D>();
-            var target = new GameObject("Target").transform;
-            var director = new GameObject("Director");
-            var track = ScriptableObject.CreateInstance<PC2DAddOrRemoveCameraTargetTrack>();
-            var clips = new[]
-            {
-                AddClip(track, 1, PC2DAddOrRemoveCameraTarget.Add, target),
-                AddClip(track, 2, PC2DAddOrRemoveCameraTarget.Remove, target)
-            };
-            var graph = PlayableGraph.Create();
-            var mixer = track.CreateTrackMixer(graph, director, clips.Length);
-            for (var i = 0; i < clips.Length; i++)
-            {
-                graph.Connect(((PlayableAsset) clips[i].asset).CreatePlayable(graph, director), 0, mixer, i);
-            }
+            Boot();
 
-            graph.Play();
-            Assert.Equal(new[] { "Add Camera Target", "Remove Camera Target" }, clips.Select(c => c.displayName));
-
-            var targets = new List<int>();
-            for (var step = 0; step < 30; step++)
-            {
-                graph.Evaluate(0.1f);
-                targets.Add(camera.CameraTargets.Count(t => t.TargetTransform == target));
-            }
-
-            Assert.All(targets.Take(9), count => Assert.Equal(0, count));
-            Assert.All(targets.Skip(10).Take(9), count => Assert.Equal(1, count));
-            Assert.All(targets.Skip(20), count => Assert.Equal(0, count));
+            Assert.StartsWith("timeline 0.5 s: 0 targets\ntimeline 1.0 s: 0 targets\ntimeline 1.5 s: 1 targets\n" +
+                              "timeline 2.0 s: 1 targets\ntimeline 2.5 s: 0 targets\ntimeline 3.0 s: 0 targets\n",
+                Play("timeline").Replace("\r", ""));
         }
 
         [Fact]
         public void TheParticleManagerShowsOneEffectAtATimeAndCountsItsParticles()
         {
-            var manager = new GameObject("Manager");
-            var effects = Enumerable.Range(0, 3).Select(i =>
-            {
-                var effect = new GameObject($"Effect{i}", typeof(ParticleSystem));
-                new GameObject("Sparks", typeof(ParticleSystem)).transform.SetParent(effect.transform);
-                effect.transform.SetParent(manager.transform);
-                return effect;
-            }).ToArray();
-            var looping = manager.AddComponent<LoopingParticleSystemsManager>();
-            Engine.Frame();
-
-            bool[] Shown() => effects.Select(effect => effect.activeSelf).ToArray();
-            Assert.Equal(new[] { true, false, false }, Shown());
-            looping.Next();
-            Assert.Equal(new[] { false, true, false }, Shown());
-            looping.Previous();
-            looping.Previous();
-            Assert.Equal(new[] { false, false, true }, Shown());
-
-            var systems = effects[2].GetComponentsInChildren<ParticleSystem>();
-            systems[0].Emit(120);
-            systems[1].Emit(30);
-            Assert.Equal(150, looping.GetParticleCount());
+            Assert.StartsWith("particles shown: Effect0\nparticles after Next: Effect1\n" +
+                              "particles after Previous twice: Effect2\nparticles count: 150\n",
+                Play("particles").Replace("\r", ""));
         }
 
         [Fact]
