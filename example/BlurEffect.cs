@@ -2,7 +2,7 @@
 // enabled switch is kept.
 using UnityEngine;
 
-namespace StackSmash.Example
+namespace Example
 {
     public class BlurEffect : MonoBehaviour
     {

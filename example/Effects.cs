@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.Playables;
 using UnityEngine.Timeline;
 
-namespace StackSmash.Example
+namespace Example
 {
     /// <summary>
     /// Unity's part for the two pieces that a designer puts on a timeline or an object rather than

@@ -10,7 +10,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-namespace StackSmash.Example
+namespace Example
 {
     /// <summary>
     /// Unity's part: boots the first scene, runs the frames, and turns typed lines into the touches

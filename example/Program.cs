@@ -3,7 +3,7 @@ using System.Collections.Concurrent;
 using System.Threading;
 using UnityEngine;
 
-namespace StackSmash.Example
+namespace Example
 {
     /// <summary>
     /// Starts the game as a phone would and takes typed lines in place of the touch screen. The
@@ -13,9 +13,9 @@ namespace StackSmash.Example
     {
         public static void Main()
         {
-            Engine.PersistentDataPath = Environment.GetEnvironmentVariable("STACKSMASH_DATA") ?? Engine.PersistentDataPath;
+            Engine.PersistentDataPath = Environment.GetEnvironmentVariable("GAME_DATA") ?? Engine.PersistentDataPath;
             Engine.RemoteSettingsFile =
-                Environment.GetEnvironmentVariable("STACKSMASH_REMOTE_SETTINGS") ?? Engine.RemoteSettingsFile;
+                Environment.GetEnvironmentVariable("GAME_REMOTE_SETTINGS") ?? Engine.RemoteSettingsFile;
             Host.RealTime = true;
             Console.WriteLine(Host.Boot());
 

@@ -6,7 +6,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace StackSmash.Example
+namespace Example
 {
     /// <summary>
     /// Builds each scene as the Unity scene files would: the objects, their components and the

@@ -3,7 +3,7 @@ using net.dorrino.stacksmash;
 using UnityEngine;
 using Xunit;
 
-namespace StackSmash.Tests
+namespace Tests
 {
     public class BootTests : GameTest
     {

@@ -1,10 +1,10 @@
 using net.dorrino.stacksmash;
-using StackSmash.Example;
+using Example;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-namespace StackSmash.Tests
+namespace Tests
 {
     public class EffectsTests : GameTest
     {

@@ -2,12 +2,12 @@ using System.IO;
 using FyberPlugin;
 using net.dorrino.scenehandler;
 using net.dorrino.stacksmash;
-using StackSmash.Example;
+using Example;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-namespace StackSmash.Tests
+namespace Tests
 {
     public class GameOverTests : GameTest
     {

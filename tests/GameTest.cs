@@ -4,13 +4,13 @@ using System.Threading;
 using Framework.Service;
 using net.dorrino.scenehandler;
 using net.dorrino.stacksmash;
-using StackSmash.Example;
+using Example;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-namespace StackSmash.Tests
+namespace Tests
 {
     /// <summary>
     /// Each test plays on a fresh engine with its own save folder and remote settings file; the
@@ -18,7 +18,7 @@ namespace StackSmash.Tests
     /// </summary>
     public abstract class GameTest : IDisposable
     {
-        protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "stacksmash-" + Guid.NewGuid());
+        protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid());
 
         protected GameTest()
         {

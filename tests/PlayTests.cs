@@ -1,10 +1,10 @@
 using System.Linq;
 using net.dorrino.stacksmash;
-using StackSmash.Example;
+using Example;
 using UnityEngine;
 using Xunit;
 
-namespace StackSmash.Tests
+namespace Tests
 {
     public class PlayTests : GameTest
     {

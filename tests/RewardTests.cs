@@ -4,7 +4,7 @@ using net.dorrino.stacksmash;
 using UnityEngine;
 using Xunit;
 
-namespace StackSmash.Tests
+namespace Tests
 {
     public class RewardTests : GameTest
     {
