@@ -49,6 +49,9 @@ namespace Tests
             Assert.Equal(20, Data.Score);
             Play("land 0");
             Assert.Equal(30, Data.Score);
+            // The revive undoes the earlier cut, so a landing this far off is a miss, not a pass beside.
+            Play("land 0.9");
+            Assert.True(GameOverSceneController.Exists);
         }
 
         private static void AssertRestarted()

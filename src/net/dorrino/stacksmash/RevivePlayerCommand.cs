@@ -27,6 +27,7 @@ namespace net.dorrino.stacksmash
         // Width 1 equals InitialPlayerWidth, and the platforms are resized to match.
         player.Resize(1);
         sceneView.PlatformSpawner.ResizePlatforms(1);
+        sceneView.PlatformSpawner.CurrentWidth = 1;
         // Constraints are released before the rotation reset, then everything is frozen again.
         player.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.None;
         player.transform.rotation = Quaternion.identity;
