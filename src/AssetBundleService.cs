@@ -46,7 +46,7 @@ public class AssetBundleService : AbstractService<AssetBundleService>
         {
             var bundlePath = Path.Combine(PathConstants.AssetBundles, bundleKey);
             var asyncRequest = AssetBundle.LoadFromFileAsync(bundlePath);
-            await Awaiters.WaitTimeout(asyncRequest.isDone, 1f);
+            await Awaiters.WaitTimeout(() => asyncRequest.isDone, 1f);
             _bundles[bundleKey] = asyncRequest.assetBundle;
             Debug.Log($"########### {bundleKey} added to _bundles");
         }
@@ -94,7 +94,10 @@ public class AssetBundleService : AbstractService<AssetBundleService>
     {
         foreach (var pair in _bundles)
         {
-            pair.Value.Unload(true);
+            if (pair.Value != null)
+            {
+                pair.Value.Unload(true);
+            }
         }
         
         base.Dispose();

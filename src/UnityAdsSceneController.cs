@@ -23,11 +23,6 @@ public class UnityAdsSceneController : ASceneController<UnityAdsSceneController,
             Close();
         });
         
-        // The placement id must already be set when Init runs, or the ad is shown with none.
-        CommandQueue
-            .Add(new ShowUnityAdCommand(_placementId))
-            .Execute();
-
         base.Init();
     }
     
@@ -64,8 +59,14 @@ public class UnityAdsSceneController : ASceneController<UnityAdsSceneController,
         Close();
     }
 
+    /// <summary>
+    /// The ad is shown once its placement is known: the game-over screen sets it after the load.
+    /// </summary>
     public void SetPlacementId(string placementId)
     {
         _placementId = placementId;
+        CommandQueue
+            .Add(new ShowUnityAdCommand(_placementId))
+            .Execute();
     }
 }

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using Framework.Service;
 using UnityEngine.Advertisements;
 
-public class UnityAnalyticsService : AbstractService<FyberService>
+public class UnityAnalyticsService : AbstractService<UnityAnalyticsService>
 {
     
     public override Task Start()

@@ -32,11 +32,13 @@ namespace Tests
         }
 
         [Fact]
-        public void TheLoaderLabelReadsThePercentageTheBarShowsAndStaysInsideIt()
+        public void TheLoaderLabelReadsThePercentageTheBarShowsAndFollowsItsFillEdgeInsideIt()
         {
             var loader = new GameObject("Loader").AddComponent<Loader>();
             loader.Bar = new GameObject("Bar", typeof(Image)).GetComponent<Image>();
             loader.Bar.GetComponent<RectTransform>().sizeDelta = new Vector2(400f, 40f);
+            // The bar spans -100 to 300.
+            loader.Bar.transform.position = new Vector3(100f, 0f, 0f);
             loader.Label = new GameObject("Label", typeof(Text)).GetComponent<Text>();
             loader.Label.GetComponent<RectTransform>().sizeDelta = new Vector2(80f, 40f);
             var spinner = new GameObject("Spinner").AddComponent<Spinner>();
@@ -44,11 +46,11 @@ namespace Tests
             Host.RunFor(3.5f);
             Assert.Equal($"{loader.Bar.fillAmount * 100:0}%", loader.Label.text);
             Assert.Equal("35%", loader.Label.text);
-            Assert.Equal(loader.Bar.fillAmount * 400f, loader.Label.transform.position.x, 3);
+            Assert.Equal(-100f + loader.Bar.fillAmount * 400f, loader.Label.transform.position.x, 3);
             Assert.NotEqual(Quaternion.identity, spinner.transform.rotation);
 
             Host.RunFor(6.3f);
-            Assert.Equal(360f, loader.Label.transform.position.x, 3);
+            Assert.Equal(260f, loader.Label.transform.position.x, 3);
         }
 
         [Fact]

@@ -8,16 +8,20 @@ using UnityEngine;
 
 public static class Awaiters
 {
-    /// <summary>Done at once when done, else after that many seconds of (simulated) real time.</summary>
-    public static Task WaitTimeout(bool done, float seconds)
+    /// <summary>
+    /// Done at once when done, else once done turns true (checked once a frame) or after that many
+    /// seconds of (simulated) real time, whichever comes first.
+    /// </summary>
+    public static Task WaitTimeout(Func<bool> done, float seconds)
     {
-        if (done)
+        if (done())
         {
             return Task.CompletedTask;
         }
 
         var source = new TaskCompletionSource<bool>();
-        Engine.AddWait(new WaitForSecondsRealtime(seconds), () => source.TrySetResult(true));
+        var timeout = new WaitForSecondsRealtime(seconds);
+        Engine.AddWait(new WaitUntil(() => done() || !timeout.keepWaiting), () => source.TrySetResult(true));
         return source.Task;
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Unity Ads (UnityEngine.Advertisements): a plain stand-in that does not reach the
 // ad service. A shown ad plays for a second of frames before its result comes.
-// Advertisement.NextShowResult lets a test choose the next Show's result.
+// Advertisement.NextShowResult lets a test choose the next Show's result. A Show without a
+// placement fails.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -36,7 +37,8 @@ namespace UnityEngine.Advertisements
 
         public static void Show(string placementId, ShowOptions options)
         {
-            var result = NextShowResult;
+            // Only a placement's ad can be shown.
+            var result = string.IsNullOrEmpty(placementId) ? ShowResult.Failed : NextShowResult;
             NextShowResult = ShowResult.Finished;
             Debug.Log($"Unity Ads: Show {placementId} (stand-in) -> {result}");
             Engine.AddWait(new WaitForSecondsRealtime(PlaySeconds), () => options?.resultCallback?.Invoke(result));

@@ -30,7 +30,7 @@ namespace UnityEngine
         public static AssetBundleCreateRequest LoadFromFileAsync(string path)
         {
             var request = new AssetBundleCreateRequest { assetBundle = LoadFromFile(path) };
-            request.Complete();
+            Engine.CompleteNextFrame(request);
             return request;
         }
 

@@ -31,6 +31,9 @@ namespace UnityEngine
 
         public void Rotate(Vector3 eulers) => localRotation *= Quaternion.Euler(eulers);
 
+        /// <summary>A point in this object's space, in the world (rotation and scale ignored).</summary>
+        public Vector3 TransformPoint(float x, float y, float z) => position + new Vector3(x, y, z);
+
         public Transform parent
         {
             get => _parent;

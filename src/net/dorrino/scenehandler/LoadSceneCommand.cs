@@ -17,13 +17,14 @@ namespace net.dorrino.scenehandler
         }
 
         /// <summary>
-        /// With a callback, the returned task ends after the callback runs; the token cancels only
-        /// the continuation, not the load.
+        /// With a callback, the returned task ends after the callback runs, on the caller's (main)
+        /// thread; the token cancels only the continuation, not the load.
         /// </summary>
         public override Task Execute(CancellationToken cancellationToken)
         {
             Task t =
-                _callback != null ? SceneHandler.LoadController<TSceneController>(_additively).ContinueWith(_callback, cancellationToken)
+                _callback != null ? SceneHandler.LoadController<TSceneController>(_additively).ContinueWith(_callback, cancellationToken,
+                        TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext())
                     : SceneHandler.LoadController<TSceneController>(_additively);
             return t;
         }

@@ -13,13 +13,15 @@ namespace net.dorrino.stacksmash
 
         private void SetProgress(float progress)
         {
-            var barWidth = Bar.GetComponent<RectTransform>().rect.width;
+            var barRect = Bar.GetComponent<RectTransform>().rect;
+            var barWidth = barRect.width;
             var barProgress = barWidth * progress;
             var labelWidth = Label.GetComponent<RectTransform>().rect.width;
             Label.text = $"{progress * 100:0}%";
             // Keeps the label inside the bar: with a 400 bar and an 80 label, x stays between 40
-            // and 360.
-            Label.transform.position = new Vector3(Mathf.Clamp(barProgress, labelWidth / 2, barWidth - labelWidth / 2),
+            // and 360 from the bar's left edge, in the bar's own space, then taken into the world.
+            var labelX = barRect.x + Mathf.Clamp(barProgress, labelWidth / 2, barWidth - labelWidth / 2);
+            Label.transform.position = new Vector3(Bar.transform.TransformPoint(labelX, 0, 0).x,
                 Label.transform.position.y ,0);
             Bar.fillAmount = progress;
         }
