@@ -17,7 +17,7 @@ public class ShowUnityAdCommand : ASyncCommand
     {
         Advertisement.Show(_placementId, new ShowOptions
         {
-            resultCallback = ASceneController<UnityAdsSceneController, UnityAdsSceneView>.Get.HandleShowResult
+            resultCallback = UnityAdsSceneController.Get.HandleShowResult
         });
     }
 }

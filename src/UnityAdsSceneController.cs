@@ -44,7 +44,7 @@ public class UnityAdsSceneController : ASceneController<UnityAdsSceneController,
             case ShowResult.Finished:
                 Debug.Log("Video completed - Offer a reward to the player");
 
-                ASceneController<GameOverSceneController, GameOverSceneView>.Get.Revived = true;
+                GameOverSceneController.Get.Revived = true;
                 break;
             case ShowResult.Skipped:
                 Debug.LogWarning("Video was skipped - Do NOT reward the player");

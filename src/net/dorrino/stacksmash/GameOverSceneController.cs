@@ -20,7 +20,7 @@ namespace net.dorrino.stacksmash
             SceneView.ReviveButton.onClick.AddListener(HandleRevivePressed);
             
             // Read once here, so the screen shows the platform count at the moment it opened.
-            var platformNum = ASceneController<GameSceneController, GameSceneView>.Get.PlatformNum;
+            var platformNum = GameSceneController.Get.PlatformNum;
             
             CommandQueue
                 .Add(new ToggleGameUiCommand(false))
@@ -40,16 +40,14 @@ namespace net.dorrino.stacksmash
                     // Without a finished ad the score is reset and saved before the restart.
                     if (!Revived)
                     {
-                        Framework.Service.AbstractService<PlayerService>.Get.PlayerData.Score = 0;
-                        Framework.Service.AbstractService<PlayerService>.Get.Save();
+                        PlayerService.Get.PlayerData.Score = 0;
+                        PlayerService.Get.Save();
                             
-                        ASceneController<GameSceneController, GameSceneView>
-                            .Get.RestartGame();
+                        GameSceneController.Get.RestartGame();
                     }
                     else
                     {
-                        ASceneController<GameSceneController, GameSceneView>
-                            .Get.ReviveGame();
+                        GameSceneController.Get.ReviveGame();
                     }
                 }))
                 .Execute();

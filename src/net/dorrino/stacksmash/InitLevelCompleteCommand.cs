@@ -20,10 +20,10 @@ namespace net.dorrino.stacksmash
             var controller = LevelCompleteSceneController.Get;
             var sceneView = controller.SceneView;
             
-            var playerData = Framework.Service.AbstractService<PlayerService>.Get.PlayerData;
+            var playerData = PlayerService.Get.PlayerData;
             
             var playerLevel = playerData.Level;
-            var reward = Framework.Service.AbstractService<LevelConfigService>.Get.RewardForLevel(playerLevel);
+            var reward = LevelConfigService.Get.RewardForLevel(playerLevel);
             controller.Reward = reward;
 
             sceneView.LevelLabel.SetText($"Level {playerLevel} unlocked!");
@@ -31,7 +31,7 @@ namespace net.dorrino.stacksmash
             
             // The preview sprite is looked up by reward id inside the "rewardpreview" bundle.
             var path = Path.Combine("Assets/Sprites/RewardPreview/", $"{reward.Id}.png");
-            var sprite = Framework.Service.AbstractService<AssetBundleService>.Get.LoadSprite("rewardpreview", path);
+            var sprite = AssetBundleService.Get.LoadSprite("rewardpreview", path);
             // If no sprite loads, the image keeps whatever it showed before.
             if (sprite != null)
             {

@@ -27,7 +27,7 @@ namespace net.dorrino.stacksmash
             CommandQueue
                 .Add(new ActionCommand(() =>
                 {
-                    ASceneController<GameSceneController, GameSceneView>.Get.SceneView.BoxBlur.enabled = true;
+                    GameSceneController.Get.SceneView.BoxBlur.enabled = true;
                 }))
                 .Add(new InitLevelCompleteCommand())
                 .Add(new LevelUpCommand())
@@ -44,9 +44,9 @@ namespace net.dorrino.stacksmash
                 .Add(new ClaimRewardCommand(Reward))
                 .Add(new ActionCommand(() =>
                 {
-                    ASceneController<GameSceneController, GameSceneView>.Get.SceneView.BoxBlur.enabled = false;
-                    ASceneController<GameSceneController, GameSceneView>.Get.RestartGame();
-                    ASceneController<GameUiSceneController, GameUiSceneView>.Get.UpdateInventoryUi();
+                    GameSceneController.Get.SceneView.BoxBlur.enabled = false;
+                    GameSceneController.Get.RestartGame();
+                    GameUiSceneController.Get.UpdateInventoryUi();
                 }))
                 .Execute();
             

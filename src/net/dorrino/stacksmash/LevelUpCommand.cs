@@ -16,15 +16,15 @@ namespace net.dorrino.stacksmash
         /// </summary>
         public override void Execute()
         {
-            var playerData = Framework.Service.AbstractService<PlayerService>.Get.PlayerData;
+            var playerData = PlayerService.Get.PlayerData;
             
             var playerLevel = playerData.Level;
-            var reward = Framework.Service.AbstractService<LevelConfigService>.Get.RewardForLevel(playerLevel);
+            var reward = LevelConfigService.Get.RewardForLevel(playerLevel);
             playerData.AddReward(reward);
 
-            ASceneController<GameUiSceneController, GameUiSceneView>.Get.SceneView.BubbleView.SetActive(true);
+            GameUiSceneController.Get.SceneView.BubbleView.SetActive(true);
 
-            Framework.Service.AbstractService<PlayerService>.Get.PlayerData.Level++;
+            PlayerService.Get.PlayerData.Level++;
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Extensions;
-using Framework.Service;
 using net.dorrino.utils;
 using UnityEngine;
 using UnityEngine.U2D;
@@ -138,7 +137,7 @@ namespace net.dorrino.stacksmash
             dict.Add(PlatformPrefab, 100f);
             // Blocker types unlock at levels 3, 6 and 9, each with weight 15 against 100 for the
             // plain platform. At level 9 the plain type has a 100/145 share.
-            var level = AbstractService<PlayerService>.Get.PlayerData.Level;
+            var level = PlayerService.Get.PlayerData.Level;
             if (level >= 9)
             {
                 dict.Add(PlatformBlockerHorizontalPrefab, 15f);

@@ -18,7 +18,7 @@ namespace net.dorrino.stacksmash
         
         public override void Execute()
         {
-            var sceneView = ASceneController<GameUiSceneController, GameUiSceneView>.Get.SceneView;
+            var sceneView = GameUiSceneController.Get.SceneView;
             sceneView.ScoreTransform.SetActive(_active);
         }
     }

@@ -14,7 +14,7 @@ namespace net.dorrino.stacksmash
         }
         public override void Execute()
         {
-            var sceneView = ASceneController<GameUiSceneController, GameUiSceneView>.Get.SceneView;
+            var sceneView = GameUiSceneController.Get.SceneView;
             sceneView.SettingsGroup.SetActive(false);
         }
     }

@@ -26,12 +26,12 @@ namespace net.dorrino.stacksmash
             _cancellationToken = cancellationToken;
             
             // If the level's platform count is zero, the ratio below becomes infinite or NaN.
-            var platformNum = Framework.Service.AbstractService<LevelConfigService>.Get.CurrentPlatformNum();
+            var platformNum = LevelConfigService.Get.CurrentPlatformNum();
             // Fraction of the level reached, e.g. 15 of 60 platforms gives 0.25.
             var percentageOfPlatformNum = (float)_platformNum / platformNum;
             
-            var sceneView = ASceneController<GameOverSceneController, GameOverSceneView>.Get.SceneView;
-            var playerData = Framework.Service.AbstractService<PlayerService>.Get.PlayerData;
+            var sceneView = GameOverSceneController.Get.SceneView;
+            var playerData = PlayerService.Get.PlayerData;
             
             var progressBackWidth = sceneView.ProgressBack.GetComponent<RectTransform>().rect.size.x;
             // Bar width is clamped between 120 units and the full back width, so a tiny or

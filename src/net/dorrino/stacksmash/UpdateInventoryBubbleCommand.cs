@@ -15,7 +15,7 @@ namespace net.dorrino.stacksmash
         }
         public override void Execute()
         {
-            var playerData = Framework.Service.AbstractService<PlayerService>.Get.PlayerData;
+            var playerData = PlayerService.Get.PlayerData;
 
             var allClaimed = true;
             var notClaimed = 0;
@@ -30,12 +30,12 @@ namespace net.dorrino.stacksmash
 
             if (allClaimed)
             {
-                ASceneController<GameUiSceneController, GameUiSceneView>.Get.SceneView.BubbleView.SetActive(false);
+                GameUiSceneController.Get.SceneView.BubbleView.SetActive(false);
             }
             else
             {
-                ASceneController<GameUiSceneController, GameUiSceneView>.Get.SceneView.BubbleView.SetActive(true);
-                ASceneController<GameUiSceneController, GameUiSceneView>.Get.SceneView.BubbleView.Label.SetText($"{notClaimed}");
+                GameUiSceneController.Get.SceneView.BubbleView.SetActive(true);
+                GameUiSceneController.Get.SceneView.BubbleView.Label.SetText($"{notClaimed}");
             }
         }
     }

@@ -13,9 +13,9 @@ namespace net.dorrino.stacksmash
         }
         public override void Execute()
         {
-            var sceneView = ASceneController<InventorySceneController, InventorySceneView>.Get.SceneView;
+            var sceneView = InventorySceneController.Get.SceneView;
 
-            var coins = Framework.Service.AbstractService<PlayerService>.Get.PlayerData.Coins;
+            var coins = PlayerService.Get.PlayerData.Coins;
             sceneView.CoinLabel.SetText($"{coins}");
         }
     }
