@@ -12,10 +12,10 @@ public class FyberService : AbstractService<FyberService>
         
         // The user id comes from Unity Analytics, so ad and analytics data share one id. With
         // manual precaching, ads must be cached on request.
-        Fyber.With("YOUR_FYBER_APP_ID")
+        Fyber.With(FyberConstants.AppId)
             .WithUserId(AnalyticsSessionInfo.userId)
             .WithManualPrecaching()
-            .WithSecurityToken("YOUR_FYBER_SECURITY_TOKEN")
+            .WithSecurityToken(FyberConstants.SecurityToken)
             .Start();
         
         return base.Start();

@@ -79,7 +79,7 @@ public class LevelConfigService : AbstractService<LevelConfigService>
         {
             var level = PlayerService.Get.PlayerData.Level;
             var foundLevelConfig = LevelConfig.Levels.FindFirst(lce => lce.Level == level);
-            return foundLevelConfig.HasValue ? foundLevelConfig.Value.Threshold : 0.16f;
+            return foundLevelConfig.HasValue ? foundLevelConfig.Value.Threshold : GameConstants.HitThreshold;
         }
     }
 }

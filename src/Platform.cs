@@ -81,7 +81,7 @@ public class Platform : MonoBehaviour
         _offset = Mathf.Min(0.85f, _offset);
 
         //cut width positive
-        _cutWidth = Mathf.Max(0.15f,
+        _cutWidth = Mathf.Max(GameConstants.PlayerMinWidth,
             GetComponent<SpriteRenderer>().bounds.size.x - Mathf
                 .Abs(_offset));
 
@@ -103,7 +103,7 @@ public class Platform : MonoBehaviour
             player.Idle();
 
             //cut player and platform with slicer, delete missmatched parts
-            if (_cutWidth > 0.15f)
+            if (_cutWidth > GameConstants.PlayerMinWidth)
             {
                 // Keeps the player's x and seats it on top of the platform before slicing, so the
                 // cut lines meet the overlap.
@@ -157,7 +157,7 @@ public class Platform : MonoBehaviour
                 var maxWidth = _game.PlatformSpawner.GameConfig.PlayerMaxWidth;
                 // A perfect hit grows the width by 25%, capped at the configured maximum. For
                 // example 0.8 becomes 1.0.
-                var newWidth = Mathf.Min(maxWidth, player.Width * 1.25f);
+                var newWidth = Mathf.Min(maxWidth, player.Width * GameConstants.PlayerGrowth);
 
                 player.Resize(newWidth, false, 0.3f);
                 _game.PlatformSpawner.ResizePlatforms(newWidth, sync: false);

@@ -61,12 +61,12 @@ namespace net.dorrino.stacksmash
                 
             switch (RemoteConstants.AdMediator)
             {
-                case "UnityAds":
+                case RemoteConstants.AdMediators.UnityAds:
                 // Any unrecognised mediator value falls back to Unity Ads.
                 default:
                     ShowUnityAd("rewardedVideo");
                     break;
-                case "Fyber":
+                case RemoteConstants.AdMediators.Fyber:
                     ShowFyberVideoAd();
                     break;
             }

@@ -123,7 +123,7 @@ namespace net.dorrino.stacksmash
         public void Initialize(int platformNum)
         {
             // The width resets to 1 for a new level. Threshold is not reset here.
-            CurrentWidth = 1f;
+            CurrentWidth = GameConstants.InitialPlayerWidth;
             _lastX = 0;
             _lastY = 0;
             _platforms.Clear();
@@ -134,23 +134,23 @@ namespace net.dorrino.stacksmash
         public void Restart()
         {
             var dict = new Dictionary<GameObject, float>();
-            dict.Add(PlatformPrefab, 100f);
+            dict.Add(PlatformPrefab, GameConstants.PlatformWeight);
             // Blocker types unlock at levels 3, 6 and 9, each with weight 15 against 100 for the
             // plain platform. At level 9 the plain type has a 100/145 share.
             var level = PlayerService.Get.PlayerData.Level;
-            if (level >= 9)
+            if (level >= GameConstants.PlatformHorizontalBlockerLevel)
             {
-                dict.Add(PlatformBlockerHorizontalPrefab, 15f);
+                dict.Add(PlatformBlockerHorizontalPrefab, GameConstants.BlockerPlatformWeight);
             }
 
-            if (level >= 6)
+            if (level >= GameConstants.PlatformRotateBlockerLevel)
             {
-                dict.Add(PlatformBlockerRotatePrefab, 15f);
+                dict.Add(PlatformBlockerRotatePrefab, GameConstants.BlockerPlatformWeight);
             }
 
-            if (level >= 3)
+            if (level >= GameConstants.PlatformVerticalBlockerLevel)
             {
-                dict.Add(PlatformBlockerVerticalPrefab, 15f);
+                dict.Add(PlatformBlockerVerticalPrefab, GameConstants.BlockerPlatformWeight);
             }
 
             _randomizer = new WeightedRandomizer<GameObject>(dict);

@@ -22,12 +22,13 @@ namespace net.dorrino.stacksmash
       {
         //##### R E S E T #####
         var platform = option.Value;
-        // Places the player 1.5 above the platform, the same height as InitialPlayerPosition.
-        player.transform.position = new Vector2(platform.transform.position.x, platform.transform.position.y + 1.5f);
-        // Width 1 equals InitialPlayerWidth, and the platforms are resized to match.
-        player.Resize(1);
-        sceneView.PlatformSpawner.ResizePlatforms(1);
-        sceneView.PlatformSpawner.CurrentWidth = 1;
+        // Places the player as high above the platform as InitialPlayerPosition is above the first one.
+        player.transform.position = new Vector2(platform.transform.position.x,
+          platform.transform.position.y + GameConstants.InitialPlayerPosition.y);
+        // The player goes back to its initial width, and the platforms are resized to match.
+        player.Resize(GameConstants.InitialPlayerWidth);
+        sceneView.PlatformSpawner.ResizePlatforms(GameConstants.InitialPlayerWidth);
+        sceneView.PlatformSpawner.CurrentWidth = GameConstants.InitialPlayerWidth;
         // Constraints are released before the rotation reset, then everything is frozen again.
         player.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.None;
         player.transform.rotation = Quaternion.identity;

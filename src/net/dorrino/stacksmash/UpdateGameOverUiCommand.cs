@@ -36,7 +36,7 @@ namespace net.dorrino.stacksmash
             var progressBackWidth = sceneView.ProgressBack.GetComponent<RectTransform>().rect.size.x;
             // Bar width is clamped between 120 units and the full back width, so a tiny or
             // over-full ratio still draws sensibly; with a 480-wide back and 0.25 it is 120.
-            var progressWidth = Mathf.Max(120f, Mathf.Min(progressBackWidth,percentageOfPlatformNum * progressBackWidth));
+            var progressWidth = Mathf.Max(GameConstants.MinProgressBarWidthBig, Mathf.Min(progressBackWidth,percentageOfPlatformNum * progressBackWidth));
             // How far the right edge of the bar is pulled in; 480 - 120 leaves 360.
             var missingX = progressBackWidth - progressWidth;
             var missingPlatforms = platformNum - _platformNum;
@@ -63,9 +63,9 @@ namespace net.dorrino.stacksmash
         private async Task AnimateReviveButton(RectTransform rect, float width)
         {
             // Real time is used so the delay and countdown still run if the time scale is paused.
-            await new WaitForSecondsRealtime(1f);
+            await new WaitForSecondsRealtime(GameConstants.ReviveTimerDelay);
 
-            const float animationTime = 6f;
+            const float animationTime = GameConstants.ReviveTimerDuration;
             var elapsedTime = 0f;
             
             // The predicate runs once per frame and drives the animation; returning true ends the
