@@ -34,7 +34,7 @@ public class PlayerService : AbstractService<PlayerService>
                 () =>
                 {
                     PlayerData = new PlayerData();
-                    Debug.LogWarning($"Could not load player data! Creating new one!");
+                    Debug.LogWarning("Could not load player data! Creating new one!");
                 }
             );
         }

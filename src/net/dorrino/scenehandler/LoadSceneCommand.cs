@@ -22,11 +22,10 @@ namespace net.dorrino.scenehandler
         /// </summary>
         public override Task Execute(CancellationToken cancellationToken)
         {
-            Task t =
-                _callback != null ? SceneHandler.LoadController<TSceneController>(_additively).ContinueWith(_callback, cancellationToken,
+            return _callback != null
+                ? SceneHandler.LoadController<TSceneController>(_additively).ContinueWith(_callback, cancellationToken,
                         TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext())
-                    : SceneHandler.LoadController<TSceneController>(_additively);
-            return t;
+                : SceneHandler.LoadController<TSceneController>(_additively);
         }
     }
 }

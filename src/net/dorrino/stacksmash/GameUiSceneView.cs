@@ -36,8 +36,8 @@ namespace net.dorrino.stacksmash
         protected override void Awake()
         {
             // Score labels start at zero before any run updates them.
-            ScoreLabel.SetText($"0");
-            HighscoreLabel.SetText($"0");
+            ScoreLabel.SetText("0");
+            HighscoreLabel.SetText("0");
             
             base.Awake();
         }

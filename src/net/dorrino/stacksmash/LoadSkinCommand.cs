@@ -22,10 +22,7 @@ namespace net.dorrino.stacksmash
       // The sprite file name must equal the skin id, such as
       // "Assets/Sprites/PlayerSprites/{id}.png" in the "playersprites" bundle.
       var spritePath = Path.Combine("Assets/Sprites/PlayerSprites/", $"{selectedSkinId}.png");
-      var asyncLoad = AssetBundleService.Get.LoadSpriteAsync("playersprites", spritePath);
-      await asyncLoad;
-      // The task has already finished after the await, so Result does not block.
-      var spriteImage = asyncLoad.Result;
+      var spriteImage = await AssetBundleService.Get.LoadSpriteAsync("playersprites", spritePath);
       
       sceneView.Player.GetComponent<SpriteRenderer>().sprite = spriteImage;
       var playerAddOn = sceneView.Player.GetComponentInChildren<PlayerAddOn>();
@@ -37,7 +34,7 @@ namespace net.dorrino.stacksmash
       // match.
       sceneView.Cam.GameCamera.backgroundColor = colorFromEntry;
       sceneView.Cam.GetComponent<Camera>().backgroundColor = colorFromEntry;
-      Log.Print($"{skinEntry.BackColor}", Log.Blue, false, 12);
+      Log.Print(skinEntry.BackColor, Log.Blue, false, 12);
       Log.Print($"{sceneView.Cam.GameCamera.backgroundColor}", Log.Green, false, 12);
     }
   }

@@ -41,13 +41,13 @@ namespace net.dorrino.stacksmash
             var missingX = progressBackWidth - progressWidth;
             var missingPlatforms = platformNum - _platformNum;
             
-            sceneView.Score.SetText($"{"SCORE"}:{playerData.Score}\t{"HIGHSCORE"}:{playerData.Highscore}");
+            sceneView.Score.SetText($"SCORE:{playerData.Score}\tHIGHSCORE:{playerData.Highscore}");
             sceneView.Level.SetText($"{playerData.Level}");
             sceneView.NextLevel.SetText($"{playerData.Level + 1}");
-            sceneView.MissingXp.SetText($"{missingPlatforms} {"PLATFORMS UNTIL NEXT LEVEL!"}");
-            sceneView.ReviveLabel.SetText($"{"CONTINUE GAME!"}");
-            sceneView.RestartLabel.SetText($"{"START OVER FROM LEVEL"} {playerData.Level}");
-            sceneView.RestartInfoLabel.SetText($"{"YOU'LL LOSE YOUR PROGRESS"}");
+            sceneView.MissingXp.SetText($"{missingPlatforms} PLATFORMS UNTIL NEXT LEVEL!");
+            sceneView.ReviveLabel.SetText("CONTINUE GAME!");
+            sceneView.RestartLabel.SetText($"START OVER FROM LEVEL {playerData.Level}");
+            sceneView.RestartInfoLabel.SetText("YOU'LL LOSE YOUR PROGRESS");
             
             // A negative right offset shrinks the stretched bar from the right by missingX.
             sceneView.Progress.GetComponent<RectTransform>().offsetMax = new Vector2(-missingX, 0);
