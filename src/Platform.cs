@@ -87,10 +87,10 @@ public class Platform : MonoBehaviour
 
         // True means an off-centre hit that needs slicing, or a game over if too little overlap
         // remains.
-        bool minusValue = Mathf.Abs(_offset) > Threshold;
+        bool offCentre = Mathf.Abs(_offset) > Threshold;
         Log.Print($">>> Threshold: {Threshold}, _cutWidth: {_cutWidth}", Log.Magenta);
         
-        if (minusValue)
+        if (offCentre)
         {
             DebugDisplay.Get.Show("HIT", "MISS");
 

@@ -7,14 +7,14 @@ public class UnityAnalyticsService : AbstractService<UnityAnalyticsService>
     
     public override Task Start()
     {
-        InitUnityAnalytics();
+        InitUnityAds();
         return base.Start();
     }
     
     /// <summary>
     /// This starts the Unity Ads SDK for the given game id.
     /// </summary>
-    private void InitUnityAnalytics()
+    private void InitUnityAds()
     {
         Advertisement.Initialize("YOUR_UNITY_GAME_ID");
     }

@@ -54,10 +54,10 @@ namespace net.dorrino.scenehandler
         public static async Task LoadController<TSceneController>(bool additively = true)
             where TSceneController : ISceneController
         {
-            string contollerName = typeof(TSceneController).Name;
+            string controllerName = typeof(TSceneController).Name;
             // The scene name is the type name without "SceneController", e.g. MenuSceneController
             // loads "Menu".
-            string sceneName = contollerName.Replace(SceneControllerString, string.Empty);
+            string sceneName = controllerName.Replace(SceneControllerString, string.Empty);
 
             // Awaiting an AsyncOperation here needs an awaiter from the imported extensions.
             await LoadScene(sceneName, additively);

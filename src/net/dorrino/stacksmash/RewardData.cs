@@ -7,12 +7,12 @@ namespace net.dorrino.stacksmash
     public int Amount;
     public int CoinCost;
     public bool Claimed;
+    public RewardType RewardType;
+    
     /// <summary>
     /// Empty builds a new instance on every access, so callers can change it without affecting each
     /// other.
     /// </summary>
-    public RewardType RewardType;
-    
     public static RewardData Empty => new RewardData();
 
     public override string ToString ()
